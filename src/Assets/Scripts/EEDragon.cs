@@ -1,0 +1,25 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class EEDragon : EnemyRanged {
+	override public void Awake () {
+		StartCoroutine(InitializeDragon());
+		base.SetStats(900,5,1,.4f,GameScript.eLevel,0,50,4);
+		if(level>1)GameScript.dragonProjectile = (int)(atk*(level-1)*1.2f);
+		else GameScript.dragonProjectile = atk;
+	}
+	
+	override public void TakeDamage (int dmg) {
+		base.TakeDamage(dmg);
+	}
+
+	override public IEnumerator InitializeDragon () {
+		base.animation.Play("s");
+		base.animation["s"].speed = .5f;
+		yield return new WaitForSeconds(.75f );
+		base.animation["r"].speed = .8f;
+		base.animation.CrossFade("r");
+		base.animation["a"].speed = 1.5f;
+	}
+}

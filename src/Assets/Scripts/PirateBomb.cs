@@ -1,0 +1,35 @@
+using System.Collections;
+using UnityEngine;
+
+[System.Serializable]
+public class PirateBomb : MonoBehaviour
+{
+    public GameObject @base;
+
+    public virtual void OnTriggerEnter(Collider c)
+    {
+        if (c.gameObject.layer == 10)
+            StartCoroutine(BlowUp());
+    }
+
+    public virtual IEnumerator BlowUp()
+    {
+        int i;
+        i = 0;
+        while (i < 4)
+        {
+            float offsetX = @base.renderer.material.mainTextureOffset.x + 0.25f;
+            Vector2 offset = @base.renderer.material.mainTextureOffset;
+            offset.x = offsetX;
+            @base.renderer.material.mainTextureOffset = offset;
+            yield return new WaitForSeconds(0.2f);
+            i++;
+        }
+        Object.Instantiate(Resources.Load("BE"), this.transform.position, Quaternion.Euler(0, 180, 180));
+        Object.Destroy(this.gameObject);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,48 @@
+using System.Collections;
+using UnityEngine;
+
+[System.Serializable]
+public class Push2Script : MonoBehaviour
+{
+    private Transform t;
+    private Renderer r;
+
+    public virtual void Awake()
+    {
+        t = transform;
+        r = renderer;
+    }
+
+    public virtual IEnumerator Start()
+    {
+        Object.Destroy(this.gameObject, 1);
+        while (true)
+        {
+            float offsetX = r.material.mainTextureOffset.x + 0.25f;
+            Vector2 offset = r.material.mainTextureOffset;
+            offset.x = offsetX;
+            r.material.mainTextureOffset = offset;
+            yield return new WaitForSeconds(0.05f);
+        }
+    }
+
+    public virtual void Update()
+    {
+        t.Translate(Vector3.left * 5 * -1 * Time.deltaTime);
+    }
+
+    public virtual void OnTriggerEnter(Collider c)
+    {
+        if (c.gameObject.layer == 10)
+        {
+            float x = c.transform.position.x + 0.5f;
+            Vector3 position = c.transform.position;
+            position.x = x;
+            c.transform.position = position;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class USkeleton : UnitScript {
+			
+	public override void Awake() {
+		
+		SetStats(50,12,0.3f,1,GameScript.uLevel[8],0);
+	}
+
+}
