@@ -23,6 +23,10 @@ public class UnitScript : UnityEngine.MonoBehaviour {
 	public bool bard;
 	public bool champion;
 	public UnityEngine.AudioClip attackAudio;
+	public virtual  void Awake() {
+	}
+	
+	
 	public virtual  void SetStats(int maxhp, int atk, float atkspd, float speed, int level, float knockback) {
 		this.maxhp = maxhp;
 		this.atk = atk;

@@ -19,7 +19,7 @@ public class EE17BigSlime : EnemyScript {
 		}
 	}
 
-	override public Vector3 GetPos (int pos, int x) { 
+	virtual public Vector3 GetPos (int pos, int x) { 
 		if (pos == 0) {
 			return new Vector3(x,2,2);
 		} else if( pos == 1) {

@@ -12,7 +12,7 @@ public class EE18BigTurtle : EnemyScript {
 		StartCoroutine(Roaring());
 	}
 
-	override public IEnumerator Roaring() {
+	virtual public IEnumerator Roaring() {
 		while(true){
 			yield return StartCoroutine(SpawnShell());
 		}
@@ -22,7 +22,7 @@ public class EE18BigTurtle : EnemyScript {
 		base.TakeDamage(dmg);
 	}
 
-	override public IEnumerator SpawnShell() {
+	virtual public IEnumerator SpawnShell() {
 		yield return new WaitForSeconds(3);
 		audio.PlayOneShot(roarAudio);
 		Object.Instantiate(roar,t.position,Quaternion.Euler(0, 180, 180));

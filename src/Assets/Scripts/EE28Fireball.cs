@@ -11,7 +11,7 @@ public class EE28Fireball : EnemyScript {
 		StartCoroutine(InitializeBomb());
 	}
 
-	override public IEnumerator InitializeBomb () {
+	virtual public IEnumerator InitializeBomb () {
 		yield return new WaitForSeconds(.5f);
 		GameScript.explode = atk*10;
 	}

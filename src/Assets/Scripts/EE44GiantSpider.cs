@@ -20,7 +20,7 @@ public class EE44GiantSpider : EnemyScript {
 		}
 	}
 
-	override public IEnumerator Shift () {
+	virtual public IEnumerator Shift () {
 		var row = (int)t.position.y;
 		if(row == 2) {
 			while(t.position.y > 0) {

@@ -14,7 +14,7 @@ public class EEDragon : EnemyRanged {
 		base.TakeDamage(dmg);
 	}
 
-	override public IEnumerator InitializeDragon () {
+	virtual public IEnumerator InitializeDragon () {
 		base.animation.Play("s");
 		base.animation["s"].speed = .5f;
 		yield return new WaitForSeconds(.75f );

@@ -28,6 +28,10 @@ public class EnemyRanged : MonoBehaviour
 	public bool plant;
 	bool leavin;
 	
+	public virtual void Awake()
+	{
+	}
+	
 	public virtual void SetStats(int maxhp, int atk, float atkspd, float speed, int level, float knockback, int exp, float range)
 	{
 		this.exp = exp;

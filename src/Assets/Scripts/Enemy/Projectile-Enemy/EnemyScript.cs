@@ -24,6 +24,10 @@ public class EnemyScript : MonoBehaviour
 	public bool isDeath;
 	public bool plant;
 	
+	public virtual void Awake()
+	{
+	}
+	
 	public virtual void SetStats(int maxhp, int atk, float atkspd, float speed, int level, float knockback, int exp, float range)
 	{
 		this.exp = exp;
