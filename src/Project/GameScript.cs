@@ -2053,6 +2053,10 @@ public class GameScript : MonoBehaviour
 
     public virtual void SummonedCheck()
     {
+        if (uSummoned + unitsSummoned == summonCap)
+        {
+            gotT.active = true;
+        }
     }
 
     public virtual void GemCheck()

@@ -59,7 +59,7 @@ public class SeedScript : MonoBehaviour
 			return 0;
 		}
 		
-		return -2;
+		return 2;
 	}
 		
 	public virtual void Main ()
