@@ -197,6 +197,9 @@ namespace UnityEngine
                 Error(e);
             }
             c.done = true;
+            // Unity resumes a coroutine that waits on this one as soon as it ends.
+            foreach (Coroutine waiter in coroutines.Where(w => !w.done && w.waitingOn == c && !w.owner.destroyed).ToList())
+                Advance(waiter);
         }
 
         static bool Ready(Coroutine c) => c.waitingOn switch
