@@ -246,7 +246,7 @@ namespace UnityEngine
             return copy;
         }
 
-        // Unity copies a script's serialized (public) fields and the built-in components' state; references into
+        // Unity copies a script's public (serialized) fields and the built-in components' state; references into
         // the copied hierarchy point to the copies.
         static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
         {
@@ -254,8 +254,7 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 {
-                    if (!builtIn && (!f.IsPublic || f.IsNotSerialized) && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    if (f.Name == "awoken" || f.Name == "started") continue;
+                    if (!builtIn && !f.IsPublic) continue;
                     object value = f.GetValue(from);
                     f.SetValue(to, builtIn && value is Material m ? Copy(m, map) : Repoint(value, map));
                 }
@@ -363,7 +362,4 @@ namespace UnityEngine
             if (pendingLevel.HasValue) LoadScene(pendingLevel.Value);
         }
     }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
 }

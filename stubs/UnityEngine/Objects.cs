@@ -173,7 +173,7 @@ namespace UnityEngine
 
         public Quaternion rotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
-        public Transform transform => this;
+        public new Transform transform => this;
 
         // Moving a parent moves its children.
         public Vector3 position
