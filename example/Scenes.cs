@@ -34,7 +34,7 @@ namespace Example
                     "bPlay", "bUnits", "bItems", "bStats", "bAchieve", "bSpell", "bBack", "arrowHelp", "gotT", "shade1", "shade2",
                     "gear", "items", "loadScreen", "bUnderworld", "bArena", "txtField", "txtInformation", "buttonGold", "ui", "ui2",
                     "AmazonUI", "GoogleUI",
-                }.Concat(N("GoldProp", 24)).Concat(N("r", 7)).Concat(N("achieve", 40)).ToArray(),
+                }.Concat(N("GoldProp", 24)).Concat(N("r", 7)).Concat(N("achieve", 49)).ToArray(),
             },
             new Scene
             {
@@ -114,7 +114,7 @@ namespace Example
 
         // The battle field's own places: the scanner and the nuke over the whole field, the dragon coming in on
         // the middle lane, the castles at both ends of the lanes and where the enemies come in; the greyed
-        // cover bb<n> of each unit button b<n> of the team page lies over it.
+        // cover bb<n> of each unit button b<n> of the team page lies over it, and the mana block<n> over icon<n>.
         static void Battle()
         {
             Place("scanner", Vector3.zero, new Vector3(21, 6, 6));
@@ -124,6 +124,7 @@ namespace Example
             Place("enemyCastle", new Vector3(10.5f, 0, 0), new Vector3(1, 4, 4)).GetComponent<CastleScript>().enemyCastle = true;
             Place("enemyGate", new Vector3(10, 0, 0), new Vector3(1, 4, 4));
             for (int i = 0; i < 19; i++) objects["bb" + i].transform.position = objects["b" + i].transform.position + new Vector3(0, 0, -1);
+            for (int i = 0; i < 4; i++) objects["block" + i].transform.position = objects["icon" + i].transform.position + new Vector3(0, 0, -1);
         }
 
         static GameObject Place(string name, Vector3 position, Vector3 size)
@@ -156,11 +157,15 @@ namespace Example
             ["bMenu"] = "box2", ["bHome"] = "box2",
         };
 
+        // Arrays that the scene holds longer than the script's own default.
+        static readonly Dictionary<string, int> SceneLengths = new Dictionary<string, int> { ["achieve"] = 49 };
+
         public static void Fill(MonoBehaviour script, Func<string, GameObject> part)
         {
             foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 string name = Renamed.TryGetValue(f.Name, out string renamed) ? renamed : f.Name;
+                if (f.FieldType.IsArray && SceneLengths.TryGetValue(f.Name, out int length)) f.SetValue(script, Array.CreateInstance(f.FieldType.GetElementType(), length));
                 if (f.FieldType.IsArray && f.GetValue(script) is Array array)
                 {
                     for (int i = 0; i < array.Length; i++)
