@@ -13,6 +13,7 @@ namespace Example
         public static bool Quitted { get; private set; }
         static Snapshot last;
         static int errorsSeen;
+        static readonly HashSet<string> seen = new HashSet<string>();
 
         // Sets the stand-in's hooks, loads the scene and runs a frame; returns what it shows.
         public static string Start(int scene, string prefsPath)
@@ -55,12 +56,12 @@ namespace Example
             }
         }
 
-        // The shown object of that name is touched for a frame; a name that no object has is a button that the
-        // scripts know only by name, made then.
+        // The shown object of that name is touched for a frame; a name that no object of the scene has had is a
+        // button that the scripts know only by name, made then (one that went, such as a fallen unit, is not).
         static string Tap(string name)
         {
             List<GameObject> named = Host.Objects.Where(g => g.name == name).ToList();
-            if (named.Count > 0 && !named.Any(g => g.active)) return name + " is not on screen";
+            if ((named.Count > 0 || seen.Contains(name)) && !named.Any(g => g.active)) return name + " is not on screen";
             GameObject target = named.Where(g => g.active).OrderBy(g => g.collider != null ? 0 : 1).FirstOrDefault();
             if (target == null)
             {
@@ -83,6 +84,8 @@ namespace Example
             var now = new Snapshot();
             var lines = new List<string>();
             bool loaded = !ReferenceEquals(now.Camera, last.Camera);
+            if (loaded) seen.Clear();
+            seen.UnionWith(now.States.Keys.Select(g => g.name));
             if (loaded) lines.Add("scene " + Host.LoadedLevel + " loaded");
             else if (now.CameraAt != last.CameraAt) lines.Add($"camera moved to ({now.CameraAt.x:0.##}, {now.CameraAt.y:0.##})");
             foreach (var (g, state) in now.States)

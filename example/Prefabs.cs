@@ -51,12 +51,12 @@ namespace Example
         {
             ["attackObj"] = () => Make("attackObj", 0, null, typeof(SlashScript)),
             ["slash1"] = () => Make("slash1", 0, null, typeof(SlashScript)),
-            ["shout"] = () => Make("shout", 0, "v", typeof(ShoutScript), typeof(shoutt)),
+            ["shout"] = Shout,
             ["U15Pirate.bomb"] = () => Make("bomb", 0, null, typeof(PirateBomb)),
             ["U2Archer.projectile"] = () => Projectile("arrow", 10, 12, null),
             ["U4Wizard.projectile"] = () => Projectile("fireball", 10, 19, null),
             ["U4Wizard.special"] = () => Projectile("iceBolt", 10, 19, "iC"),
-            ["U6Cleric.projectile"] = () => Projectile("heal", 9, 15, null),
+            ["U6Cleric.projectile"] = Heal,
             ["UTurret.projectile"] = () => Projectile("canonBall", 10, 0, "cB", true),
             ["U11Ninja.projectile"] = () => Shuriken("shuriken", false, false),
             ["U11Ninja.projectile2"] = () => Shuriken("shurikenUp", true, false),
@@ -146,12 +146,29 @@ namespace Example
             return g;
         }
 
+        // The Cleric's heal: its box lies in front of it, not round the Cleric, who would spend it on itself.
+        static GameObject Heal()
+        {
+            GameObject g = Projectile("heal", 9, 15, null);
+            g.GetComponent<BoxCollider>().center = Vector3.right;
+            return g;
+        }
+
         static GameObject Shuriken(string name, bool up, bool down)
         {
             GameObject g = Make(name, 20, null, typeof(ShurikenScript));
             ShurikenScript s = g.GetComponent<ShurikenScript>();
             s.isUp = up;
             s.isDown = down;
+            return g;
+        }
+
+        // The Viking's shout goes down the lane (ShoutScript, tag v) while its wave, a child, shows once and hides
+        // (shoutt).
+        static GameObject Shout()
+        {
+            GameObject g = Make("shout", 0, "v", typeof(ShoutScript));
+            Attach(Child(g, "wave"), typeof(shoutt), part => Child(g, part));
             return g;
         }
 

@@ -343,17 +343,18 @@ namespace UnityEngine
                 if (!c.done && Ready(c)) Advance(c);
             }
             coroutines.RemoveAll(c => c.done);
+            // Destroyed objects go at the end of the frame, before the physics step that the triggers stand for.
+            foreach (var d in doomed.Where(d => d.at <= time + 1e-6).ToList())
+            {
+                doomed.Remove(d);
+                Kill(d.obj);
+            }
             Physics.Triggers();
             EndOfFrame();
         }
 
         static void EndOfFrame()
         {
-            foreach (var d in doomed.Where(d => d.at <= time + 1e-6).ToList())
-            {
-                doomed.Remove(d);
-                Kill(d.obj);
-            }
             time += Time.deltaTime;
             frame++;
             Input.key = null;
