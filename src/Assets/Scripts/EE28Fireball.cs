@@ -20,8 +20,9 @@ public class EE28Fireball : EnemyScript {
 		if(hp < 10) {
 			Object.Instantiate(explode,t.position,Quaternion.Euler(0,180,180));
 			base.TakeDamage(dmg);
+		} else {
+			base.TakeDamage(dmg);
 		}
-		base.TakeDamage(dmg);
 	}
 
 }
