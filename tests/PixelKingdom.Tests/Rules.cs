@@ -419,3 +419,22 @@ public class TutorialRules
         Assert.Equal(1, P.Pref("fT"));
     }
 }
+
+public class CombatRules
+{
+    // A Fireball struck when low explodes and falls once: one kill, its exp once.
+    [Fact]
+    public void LowFireballFallsOnce()
+    {
+        P.Battle(start: false);
+        var fireball = (GameObject)Object.Instantiate(Resources.Load("E/E28"), new Vector3(5, 0, 0), Quaternion.Euler(0, 180, 180));
+        P.Do("wait 0.1");
+        fireball.GetComponent<EnemyScript>().hp = 5;
+        fireball.SendMessage("TakeDamage", 20);
+        P.Do("wait 0.1");
+        Assert.Null(P.Obj("E28(Clone)"));
+        Assert.Equal(1, GameScript.enemiesDefeated);
+        Assert.Equal(10, GameScript.exp);
+        P.Clean();
+    }
+}
