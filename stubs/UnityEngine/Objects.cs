@@ -48,8 +48,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public int layer { get => ownLayer; set => ownLayer = value; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -97,8 +95,6 @@ namespace UnityEngine
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
                 Engine.Call(b, methodName, value);
         }
-
-        public void SendMessage(string methodName) => SendMessage(methodName, null);
 
         // Active objects only; "A/b" is the child b of A.
         public static GameObject Find(string name)
@@ -165,7 +161,7 @@ namespace UnityEngine
         internal int yieldFrame;
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         Vector3 ownPosition;
@@ -201,8 +197,6 @@ namespace UnityEngine
         }
 
         public void Translate(Vector3 translation) => position += rotation * translation;
-
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 
     public class Renderer : Component
@@ -222,10 +216,7 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-
         public void PlayOneShot(AudioClip clip) => Engine.Played(clip);
-        public void Play() => Engine.Played(clip);
         public void Stop() { }
     }
 
@@ -258,7 +249,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger = true;
     }
 
     public class BoxCollider : Collider
