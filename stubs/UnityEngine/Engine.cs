@@ -141,25 +141,22 @@ namespace UnityEngine
         static void Wake(GameObject g)
         {
             if (!g.live || !g.ownActive || g.destroyed) return;
-            foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList()) Wake(b);
+        }
+
+        static void Wake(MonoBehaviour b)
+        {
+            if (!b.awoken)
             {
-                if (!b.awoken)
-                {
-                    b.awoken = true;
-                    Call(b, "Awake");
-                }
-                if (b.enabled) Call(b, "OnEnable");
+                b.awoken = true;
+                Call(b, "Awake");
             }
+            if (b.enabled) Call(b, "OnEnable");
         }
 
         internal static void Added(Component c)
         {
-            if (building == null && c is MonoBehaviour b && c.gameObject.live && c.gameObject.ownActive)
-            {
-                b.awoken = true;
-                Call(b, "Awake");
-                Call(b, "OnEnable");
-            }
+            if (building == null && c is MonoBehaviour b && c.gameObject.live && c.gameObject.ownActive) Wake(b);
         }
 
         internal static void SetActive(GameObject g, bool value)
