@@ -437,4 +437,16 @@ public class CombatRules
         Assert.Equal(10, GameScript.exp);
         P.Clean();
     }
+
+    // The Spawn Plant's seeds land in every lane, the top one too.
+    [Fact]
+    public void SeedsLandInEveryLane()
+    {
+        P.Battle(start: false);
+        GameObject seed = ((GameObject)Resources.Load("E/E25")).GetComponent<EnemyRanged>().projectile;
+        var seeds = Enumerable.Range(0, 30).Select(_ => (GameObject)Object.Instantiate(seed)).ToList();
+        P.Do("wait 0.1");
+        Assert.Equal(new[] { -2f, 0f, 2f }, seeds.Select(s => s.transform.position.y).Distinct().OrderBy(y => y));
+        P.Clean();
+    }
 }
