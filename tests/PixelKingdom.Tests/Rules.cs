@@ -449,4 +449,18 @@ public class CombatRules
         Assert.Equal(new[] { -2f, 0f, 2f }, seeds.Select(s => s.transform.position.y).Distinct().OrderBy(y => y));
         P.Clean();
     }
+
+    // The Necromancer's skeletons fight at the Necromancer's level (3: a blow of 12 x 2.4).
+    [Fact]
+    public void SkeletonsFightAtTheNecromancersLevel()
+    {
+        P.Battle("uL10=3", start: false);
+        GameObject skeleton = ((GameObject)Resources.Load("U/U10")).GetComponent<UnitRanged>().projectile;
+        var goblin = ((GameObject)Object.Instantiate(Resources.Load("E/E1"), new Vector3(2, 0, 0), Quaternion.Euler(0, 180, 180))).GetComponent<EnemyScript>();
+        P.Do("wait 0.1");
+        Object.Instantiate(skeleton, new Vector3(0, 0, 0), Quaternion.Euler(0, 180, 180));
+        Assert.True(P.Until(() => goblin.hp < goblin.maxhp, 5));
+        Assert.Equal(28, goblin.maxhp - goblin.hp);
+        P.Clean();
+    }
 }
