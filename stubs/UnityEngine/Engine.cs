@@ -320,10 +320,11 @@ namespace UnityEngine
             }
         }
 
+        static bool Runs(MonoBehaviour b) => b.awoken && b.enabled && !b.destroyed && b.gameObject.ownActive;
+
         static IEnumerable<MonoBehaviour> Running() =>
             objects.ToList().Where(g => g.ownActive && !g.destroyed)
-                .SelectMany(g => g.components.OfType<MonoBehaviour>().ToList())
-                .Where(b => b.awoken && b.enabled && !b.destroyed && b.gameObject.ownActive);
+                .SelectMany(g => g.components.OfType<MonoBehaviour>().ToList()).Where(Runs);
 
         internal static void Frame()
         {
@@ -333,7 +334,7 @@ namespace UnityEngine
                 Call(b, "Start");
             }
             foreach (MonoBehaviour b in Running().Where(b => b.started).ToList())
-                if (b.awoken && !b.destroyed && b.enabled && b.gameObject.ownActive) Call(b, "Update");
+                if (Runs(b)) Call(b, "Update");
             foreach (Coroutine c in coroutines.ToList())
             {
                 if (c.owner.destroyed) c.done = true;

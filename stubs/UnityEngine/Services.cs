@@ -177,15 +177,16 @@ namespace UnityEngine
         internal static void Triggers()
         {
             List<Box> boxes = Boxes();
+            bool[] receives = boxes.Select(b => Receives(b.collider.gameObject)).ToArray();
             var now = new HashSet<long>();
             var fresh = new List<(Collider, Collider)>();
             for (int i = 0; i < boxes.Count; i++)
             {
-                if (!Receives(boxes[i].collider.gameObject)) continue;
+                if (!receives[i]) continue;
                 for (int j = 0; j < boxes.Count; j++)
                 {
                     Collider a = boxes[i].collider, b = boxes[j].collider;
-                    if (i == j || a.gameObject == b.gameObject || (j < i && Receives(b.gameObject)) || !Overlap(boxes[i], boxes[j])) continue;
+                    if (i == j || a.gameObject == b.gameObject || (j < i && receives[j]) || !Overlap(boxes[i], boxes[j])) continue;
                     long key = Math.Min(a.id, b.id) * 1000000007L + Math.Max(a.id, b.id);
                     now.Add(key);
                     if (!Engine.overlaps.Contains(key)) fresh.Add((a, b));
