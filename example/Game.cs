@@ -11,7 +11,7 @@ namespace Example
     public static class Game
     {
         public static bool Quitted { get; private set; }
-        static Snapshot last;
+        static Snapshot last, built;
         static int errorsSeen;
         static readonly HashSet<string> seen = new HashSet<string>();
 
@@ -21,7 +21,7 @@ namespace Example
             Host.Reset();
             Prefabs.Clear();
             Host.PrefsPath = prefsPath;
-            Host.SceneBuilder = Scenes.Build;
+            Host.SceneBuilder = n => { Scenes.Build(n); built = new Snapshot(); };
             Host.ResourceLoader = Prefabs.Load;
             Host.QuitHandler = () => Quitted = true;
             Quitted = false;
@@ -84,7 +84,11 @@ namespace Example
             var now = new Snapshot();
             var lines = new List<string>();
             bool loaded = !ReferenceEquals(now.Camera, last.Camera);
-            if (loaded) seen.Clear();
+            if (loaded)
+            {
+                seen.Clear();
+                last = built;
+            }
             seen.UnionWith(now.States.Keys.Select(g => g.name));
             if (loaded) lines.Add("scene " + Host.LoadedLevel + " loaded");
             else if (now.CameraAt != last.CameraAt) lines.Add($"camera moved to ({now.CameraAt.x:0.##}, {now.CameraAt.y:0.##})");
@@ -94,11 +98,11 @@ namespace Example
                 if (state.Text != null && state.Text != (known ? before.Text ?? "" : ""))
                     lines.Add(g.name + ": " + state.Text.Replace("\r", "").Replace("\n", " "));
             }
-            if (loaded) Add(lines, "shown", Scenes.HiddenAtLoad.Where(g => g != null && g.active).Select(g => g.name));
-            else
+            // A new object shows when its parent was already there (or it has none), as `gone` tells.
+            Add(lines, "shown", now.States.Where(p => p.Value.Active && (last.States.TryGetValue(p.Key, out State b)
+                ? !b.Active : p.Value.Parent is null || last.States.ContainsKey(p.Value.Parent))).Select(p => p.Key.name));
+            if (!loaded)
             {
-                Add(lines, "shown", now.States.Where(p => p.Value.Active && (last.States.TryGetValue(p.Key, out State b)
-                    ? !b.Active : p.Value.Parent is null)).Select(p => p.Key.name));
                 Add(lines, "hidden", now.States.Where(p => !p.Value.Active && last.States.TryGetValue(p.Key, out State b) && b.Active)
                     .Select(p => p.Key.name));
                 Add(lines, "gone", last.States.Where(p => !now.States.ContainsKey(p.Key)

@@ -95,11 +95,7 @@ namespace Example
             foreach ((string child, string parent) in scene.Parents) objects[child].transform.parent = objects[parent].transform;
             foreach (string name in scene.Hidden) objects[name].SetActiveRecursively(false);
             foreach (string name in scene.HiddenOwn) objects[name].active = false;
-            HiddenAtLoad = scene.Hidden.Concat(scene.HiddenOwn).Select(name => objects[name]).ToList();
         }
-
-        // The objects that the scene hides, for the host to tell which of them the scripts' Awake showed.
-        public static List<GameObject> HiddenAtLoad { get; private set; } = new List<GameObject>();
 
         // The scene object of that name, made with a box collider at a spot of its own (x, y), far from the field.
         public static GameObject Part(string name)
