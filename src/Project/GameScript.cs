@@ -839,18 +839,22 @@ public class GameScript : MonoBehaviour
             if (RuntimeServices.EqualityOperator(level, 0))
             {
                 UnityEngine.Object.Instantiate(Resources.Load("BG/bg0"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+                environment = 0;
             }
             else if (RuntimeServices.EqualityOperator(level, 1))
             {
                 UnityEngine.Object.Instantiate(Resources.Load("BG/bg1"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+                environment = 1;
             }
             else if (RuntimeServices.EqualityOperator(level, 2))
             {
                 UnityEngine.Object.Instantiate(Resources.Load("BG/bg2"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+                environment = 2;
             }
             else if (RuntimeServices.EqualityOperator(level, 3))
             {
                 UnityEngine.Object.Instantiate(Resources.Load("BG/bg3"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+                environment = 3;
             }
             else
             {

@@ -1,5 +1,6 @@
 // Jobs 11-24: the battle scene (GameScript, SpawnScript, ManaScript, TimeScript), played through the example.
 using System.Linq;
+using System.Text.RegularExpressions;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -174,7 +175,7 @@ public class BattleJobs
     [Fact]
     public void Job17_CombatUnitsAndEnemiesFightTheirWay()
     {
-        P.Battle("t0=2 t1=4 t2=17 t3=19 t4=11 t5=10 uL2=1 uL4=1 uL17=1 uL19=1 uL11=1 uL10=1 g11=1");
+        P.Battle("t0=2 t1=4 t2=17 t3=19 t4=11 t5=10 uL2=1 uL4=1 uL17=1 uL19=1 uL11=1 uL10=1 g11=1", level: 1);
         ManaScript.mana = 500;
         P.Do("key 3; key N; key 4; key M; key 5; key 1; key B; wait 2");
         Assert.Contains("shown: P1, UT", P.Do("tap U17"));
@@ -183,9 +184,9 @@ public class BattleJobs
         float z = GameObject.Find("U11").transform.position.z;
         Assert.Contains("shown: dust", P.Do("tap U11"));
         Assert.NotEqual(z, GameObject.Find("U11").transform.position.z);
-        P.Do("key 2; key N; key 5; key 1; key B; key 1; key N; key 1; key M; key 2; key B; key 2; key N; key 2; key M; wait 15");
-        foreach (string shot in new[] { "arrow", "fireball", "shurikenUp", "USkeleton" })
-            Assert.True(P.Log.Contains("shown: " + shot) || P.Log.Contains(", " + shot), shot);
+        P.Do("key 2; key N; key 5; key 1; key B; key 1; key N; key 1; key M; key 2; key B; key 2; key N; key 2; key M");
+        string[] shots = { "arrow", "fireball", "shurikenUp", "USkeleton" };
+        Assert.True(P.Until(() => shots.All(shot => Regex.IsMatch(P.Log, @"shown: (.*, )?" + shot + @"\b")), 25), P.Log);
         Assert.True(GameScript.enemiesDefeated > 0);
         Assert.True(GameScript.exp >= 10 * GameScript.enemiesDefeated);
         Assert.Matches(@"shown: .*\bC x\d+", P.Log);

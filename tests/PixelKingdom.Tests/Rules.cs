@@ -106,6 +106,22 @@ public class ProgressRules
         Assert.Equal(eLevel, GameScript.eLevel);
     }
 
+    // Classic levels 1-3 show their own field at load and spawn its enemies, whatever the last battle's were.
+    [Theory]
+    [InlineData(1, 10, 18)]
+    [InlineData(2, 19, 27)]
+    [InlineData(3, 28, 35)]
+    public void FirstClassicLevelsSpawnTheirOwnFieldsEnemies(int level, int first, int last)
+    {
+        P.Start(1, "fT=4 t0=1 hCL=3", () => { MenuScript.curClassicLevel = level; GameScript.environment = 7; });
+        Assert.Matches(@"shown: (.*, )?bg" + level + @"\b", P.Log);
+        P.Do("tap bStart");
+        Assert.True(P.Until(() => Host.Objects.Any(g => g.name.StartsWith("E") && g.name.EndsWith("(Clone)")), 10));
+        int enemy = int.Parse(Host.Objects.First(g => g.name.StartsWith("E") && g.name.EndsWith("(Clone)")).name[1..^7]);
+        Assert.InRange(enemy, first, last);
+        P.Clean();
+    }
+
     // The Underworld opens at classic level 50, the Arena at 500 enemies, the Gladiator at Arena wave 100,
     // the Pirate at 100 chests.
     [Theory]
