@@ -66,6 +66,14 @@ namespace Example
             ["U10Necromancer.special"] = () => Make("UDemon", 9, null, typeof(UDemon)),
             ["EE25SpawnPlant.projectile"] = () => Make("seed", 0, null, typeof(SeedScript)),
             ["EE28Fireball.explode"] = () => Make("explode", 0, "bE", typeof(Animate2Script)),
+            // The enemies' shots, on the layer (or with the tag) by which UnitScript takes each one's damage.
+            ["EE5GoblinArcher.projectile"] = () => Make("archerProjectile", 28, null, typeof(EnemyProjectileScript)),
+            ["EE7SnakeSpitter.projectile"] = () => Make("snakeProjectile", 17, null, typeof(EnemyProjectileScript)),
+            ["EE23PoisonPlant.projectile"] = () => Make("snakeProjectile", 17, null, typeof(EnemyProjectileScript)),
+            ["EE32GoblinCanon.projectile"] = () => Make("canonProjectile", 27, null, typeof(EnemyProjectileScript)),
+            ["EE41PoisonSpider.projectile"] = () => Make("spiderProjectile", 29, null, typeof(EnemyProjectileScript)),
+            ["EE13MagicTablet.projectile"] = () => Make("wizardProjectile", 30, null, typeof(EnemyProjectileScript)),
+            ["EEDragon.projectile"] = () => Make("dragonProjectile", 0, "dP", typeof(EnemyProjectileScript)),
         };
 
         // The flags that make each unit or enemy class the one it is; the Bard carries the boost (tag bM).

@@ -1,5 +1,6 @@
 // The rules the jobs rest on, one class per part, on the example's scenes.
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -463,6 +464,24 @@ public class CombatRules
         var seeds = Enumerable.Range(0, 30).Select(_ => (GameObject)Object.Instantiate(seed)).ToList();
         P.Do("wait 0.1");
         Assert.Equal(new[] { -2f, 0f, 2f }, seeds.Select(s => s.transform.position.y).Distinct().OrderBy(y => y));
+        P.Clean();
+    }
+
+    // A Goblin Archer's shot flies down its lane, takes archerProjectile off the unit it meets, once, and goes.
+    [Fact]
+    public void EnemyShotHurtsTheUnitItMeetsOnceAndGoes()
+    {
+        P.Battle(start: false);
+        Object.Instantiate(Resources.Load("E/E5"), new Vector3(5, 0, 0), Quaternion.Euler(0, 180, 180));
+        var unit = ((GameObject)Object.Instantiate(Resources.Load("U/U1"), new Vector3(-5, 0, 0), Quaternion.Euler(0, 180, 180))).GetComponent<UnitScript>();
+        FieldInfo hp = typeof(UnitScript).GetField("hp", BindingFlags.NonPublic | BindingFlags.Instance);
+        Assert.True(P.Until(() => P.Shown("archerProjectile(Clone)"), 10));
+        GameObject shot = P.Obj("archerProjectile(Clone)");
+        int before = (int)hp.GetValue(unit);
+        Assert.True(P.Until(() => shot == null, 1));
+        Assert.True(GameScript.archerProjectile > 0);
+        Assert.Equal(before - GameScript.archerProjectile, (int)hp.GetValue(unit));
+        Assert.True(unit.transform.position.x < 5);
         P.Clean();
     }
 
