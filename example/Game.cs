@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace Example
@@ -56,12 +57,16 @@ namespace Example
             }
         }
 
+        // The names that the scripts give what they make: units, the turret, team icons and clones.
+        static readonly Regex MadeAtRunTime = new Regex(@"^(U\d+\w*|UT|t\d+)$|\(Clone\)");
+
         // The shown object of that name is touched for a frame; a name that no object of the scene has had is a
-        // button that the scripts know only by name, made then (one that went, such as a fallen unit, is not).
+        // button that the scripts know only by name, made then (one that went, such as a fallen unit, or one that
+        // the scripts make, is not).
         static string Tap(string name)
         {
             List<GameObject> named = Host.Objects.Where(g => g.name == name).ToList();
-            if ((named.Count > 0 || seen.Contains(name)) && !named.Any(g => g.active)) return name + " is not on screen";
+            if ((named.Count > 0 || seen.Contains(name) || MadeAtRunTime.IsMatch(name)) && !named.Any(g => g.active)) return name + " is not on screen";
             GameObject target = named.Where(g => g.active).OrderBy(g => g.collider != null ? 0 : 1).FirstOrDefault();
             if (target == null)
             {

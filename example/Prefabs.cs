@@ -28,6 +28,8 @@ namespace Example
             (@"^R/R\d+$", m => Make(m.Value.Substring(2), 0, null, typeof(RingScript))),
             (@"^CC$", m => Make("CC", 0, null, typeof(CreditsScript))),
             (@"^BG/(bg\d+)$", m => Field(m.Groups[1].Value)),
+            // The team page's icons have no script, but the player taps them.
+            (@"^T/t\d+$", m => Host.Prefab(m.Value.Substring(2)).AddComponent<BoxCollider>().gameObject),
             (@"^P1?$", m => Make(m.Value, 0, null, typeof(Animate2Script))),
             // The effects that the scripts leave behind go when their animation ends, as the puffs do.
             (@"^BE$", m => Make("BE", 0, "bE", typeof(Animate2Script))),
@@ -189,13 +191,14 @@ namespace Example
             return g;
         }
 
-        // A prefab with a box collider (for rays, triggers and taps), its layer, tag and scripts.
+        // A prefab with its layer, tag and scripts, and a box collider (for rays, triggers and taps) where it has a
+        // script: a blank placeholder has none, so it covers nothing.
         static GameObject Make(string name, int layer, string tag, params Type[] types)
         {
             GameObject g = Host.Prefab(name);
             g.layer = layer;
             if (tag != null) g.tag = tag;
-            g.AddComponent<BoxCollider>();
+            if (types.Length > 0) g.AddComponent<BoxCollider>();
             foreach (Type type in types) Attach(g, type, part => Child(g, part));
             return g;
         }
