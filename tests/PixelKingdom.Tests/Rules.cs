@@ -117,9 +117,9 @@ public class ProgressRules
         P.Start(1, "fT=4 t0=1 hCL=3", () => { MenuScript.curClassicLevel = level; GameScript.environment = 7; });
         Assert.Matches(@"shown: (.*, )?bg" + level + @"\b", P.Log);
         P.Do("tap bStart");
-        Assert.True(P.Until(() => Host.Objects.Any(g => g.name.StartsWith("E") && g.name.EndsWith("(Clone)")), 10));
-        int enemy = int.Parse(Host.Objects.First(g => g.name.StartsWith("E") && g.name.EndsWith("(Clone)")).name[1..^7]);
-        Assert.InRange(enemy, first, last);
+        GameObject enemy = null;
+        Assert.True(P.Until(() => (enemy = Host.Objects.FirstOrDefault(g => g.name.StartsWith("E") && g.name.EndsWith("(Clone)"))) != null, 10));
+        Assert.InRange(int.Parse(enemy.name[1..^7]), first, last);
         P.Clean();
     }
 
