@@ -27,6 +27,7 @@ namespace Example
             (@"^gT$", m => Make("gT", 0, null, typeof(Trophyy))),
             (@"^R/R\d+$", m => Make(m.Value.Substring(2), 0, null, typeof(RingScript))),
             (@"^CC$", m => Make("CC", 0, null, typeof(CreditsScript))),
+            (@"^C$", m => Make("C", 0, null, typeof(CoinScript))),
             (@"^BG/(bg\d+)$", m => Field(m.Groups[1].Value)),
             // The team page's icons have no script, but the player taps them.
             (@"^T/t\d+$", m => Host.Prefab(m.Value.Substring(2)).AddComponent<BoxCollider>().gameObject),
@@ -68,6 +69,7 @@ namespace Example
             ["U10Necromancer.special"] = () => Make("UDemon", 9, null, typeof(UDemon)),
             ["EE25SpawnPlant.projectile"] = () => Make("seed", 0, null, typeof(SeedScript)),
             ["EE28Fireball.explode"] = () => Make("explode", 0, "bE", typeof(Animate2Script)),
+            ["GameScript.chest"] = () => Make("chest", 0, null, typeof(ChestScript)),
             // The enemies' shots, on the layer (or with the tag) by which UnitScript takes each one's damage.
             ["EE5GoblinArcher.projectile"] = () => Make("archerProjectile", 28, null, typeof(EnemyProjectileScript)),
             ["EE7SnakeSpitter.projectile"] = () => Make("snakeProjectile", 17, null, typeof(EnemyProjectileScript)),

@@ -226,7 +226,7 @@ public class BattleJobs
         Assert.Equal("Total EXP Gained: " + GameScript.exp, P.Text("txt3"));
         int bonus = P.Script<GameScript>().GetBonusGold();
         Assert.Equal("Bonus Gold: " + bonus, P.Text("txt4"));
-        Assert.Equal(100 + bonus, P.Pref("c"));
+        Assert.Equal(100 + bonus + 3 * GameScript.enemiesDefeated, P.Pref("c"));
         Assert.True(P.Shown("txtPerfect"));
         Assert.Equal(4, P.Pref("hCL"));
         Assert.Equal(5, P.Pref("s7"));
