@@ -205,6 +205,46 @@ public class RewardRules
         Assert.Equal(90, P.Pref("c"));
     }
 
+    // Each coin that a fallen enemy drops adds its gold, two with the doubler (the menu's goldD), and goes; the
+    // win saves it with the bonus.
+    [Theory]
+    [InlineData("", 3)]
+    [InlineData("goldD=1", 6)]
+    public void FallenEnemysCoinsAddToTheSavedGold(string prefs, int coins)
+    {
+        P.Menu("c=100 t0=1 " + prefs);
+        P.Do("tap bPlay; wait 0.5; tap level2; wait 0.5");
+        var goblin = ((GameObject)Object.Instantiate(Resources.Load("E/E1"), new Vector3(2, 0, 0), Quaternion.Euler(0, 180, 180))).GetComponent<EnemyScript>();
+        P.Do("wait 0.1");
+        goblin.TakeDamage(goblin.hp);
+        Assert.Contains("shown: P, E10, C x3", P.Do("wait 0.1"));
+        Assert.Contains("gone: P, E10, C x3", P.Do("wait 1"));
+        GameScript game = P.Script<GameScript>();
+        game.StartCoroutine(game.Win2());
+        P.Do("wait 3");
+        Assert.Equal(100 + game.GetBonusGold() + coins, P.Pref("c"));
+        P.Clean();
+    }
+
+    // A unit that reaches a chest opens it: the chest goes, it counts once, and the win adds it to the chests found.
+    [Fact]
+    public void UnitOpensChestOnceAndTheWinCountsIt()
+    {
+        P.Battle("t0=1 uL1=1 s8=4");
+        Assert.False(P.Shown("chest(Clone)"));
+        GameScript game = P.Script<GameScript>();
+        var chest = (GameObject)Object.Instantiate(game.chest, new Vector3(0, 0, 0), Quaternion.identity);
+        ManaScript.mana = 300;
+        P.Do("key 1; key N");
+        Assert.True(P.Until(() => chest == null, 15));
+        P.Do("key 1; key N; wait 8");
+        Assert.Equal(1, GameScript.chests);
+        game.StartCoroutine(game.Win2());
+        P.Do("wait 3");
+        Assert.Equal(5, P.Pref("s8"));
+        P.Clean();
+    }
+
     // Trophies once a counter reaches its threshold, not before.
     [Theory]
     [InlineData("s0=49", 1, 0, "eD1", 1)]
