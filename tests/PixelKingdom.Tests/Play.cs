@@ -57,6 +57,10 @@ static class P
         if (start) Do("tap bStart; wait 2");
     }
 
+    // A copy of `original` at x in the lane at height `lane`, turned as the spawner turns the enemies.
+    public static GameObject Put(UnityEngine.Object original, float x, float lane = 0) =>
+        (GameObject)UnityEngine.Object.Instantiate(original, new Vector3(x, lane, lane), Quaternion.Euler(0, 180, 180));
+
     // Commands split by ';' ("tap bPlay; wait 1"); returns what they changed on screen.
     public static string Do(string commands)
     {

@@ -214,7 +214,7 @@ public class RewardRules
     {
         P.Menu("c=100 t0=1 " + prefs);
         P.Do("tap bPlay; wait 0.5; tap level2; wait 0.5");
-        var goblin = ((GameObject)Object.Instantiate(Resources.Load("E/E1"), new Vector3(2, 0, 0), Quaternion.Euler(0, 180, 180))).GetComponent<EnemyScript>();
+        var goblin = P.Put(Resources.Load("E/E1"), 2).GetComponent<EnemyScript>();
         P.Do("wait 0.1");
         goblin.TakeDamage(goblin.hp);
         Assert.Contains("shown: P, E10, C x3", P.Do("wait 0.1"));
@@ -372,7 +372,7 @@ public class CastleRules
     public void UnitAtEnemyCastleDealsItsManaCost(string prefab, string name, int damage)
     {
         P.Battle(start: false);
-        var unit = (GameObject)Object.Instantiate(Resources.Load(prefab), new Vector3(9.2f, 0, 0), Quaternion.Euler(0, 180, 180));
+        var unit = P.Put(Resources.Load(prefab), 9.2f);
         unit.name = name;
         Assert.True(P.Until(() => unit == null, 5));
         Assert.Equal(100 - damage, P.EnemyHP);
@@ -384,8 +384,8 @@ public class CastleRules
     public void EnemyAtPlayerCastleTakesOneHp()
     {
         P.Battle(mode: 2, start: false);
-        var enemy = (GameObject)Object.Instantiate(Resources.Load("E/E1"), new Vector3(-9.2f, 2, 2), Quaternion.Euler(0, 180, 180));
-        var unit = (GameObject)Object.Instantiate(Resources.Load("U/U1"), new Vector3(9.2f, -2, -2), Quaternion.Euler(0, 180, 180));
+        var enemy = P.Put(Resources.Load("E/E1"), -9.2f, 2);
+        var unit = P.Put(Resources.Load("U/U1"), 9.2f, -2);
         unit.name = "U1";
         Assert.True(P.Until(() => enemy == null && unit == null, 5));
         Assert.Equal(9, GameScript.health);
@@ -479,19 +479,112 @@ public class TutorialRules
 
 public class CombatRules
 {
-    // A Fireball struck when low explodes and falls once: one kill, its exp once.
-    [Fact]
-    public void LowFireballFallsOnce()
+    // A Fireball explodes on the hit that fells it, whatever its HP before, and falls once; a hit it lives
+    // through leaves no explosion.
+    [Theory]
+    [InlineData(5, 20, 1)]
+    [InlineData(50, 60, 1)]
+    [InlineData(5, 1, 0)]
+    public void FireballExplodesOnceWhenItFalls(int hp, int damage, int falls)
     {
         P.Battle(start: false);
-        var fireball = (GameObject)Object.Instantiate(Resources.Load("E/E28"), new Vector3(5, 0, 0), Quaternion.Euler(0, 180, 180));
+        var fireball = P.Put(Resources.Load("E/E28"), 5);
         P.Do("wait 0.1");
-        fireball.GetComponent<EnemyScript>().hp = 5;
-        fireball.SendMessage("TakeDamage", 20);
+        fireball.GetComponent<EnemyScript>().hp = hp;
+        fireball.SendMessage("TakeDamage", damage);
         P.Do("wait 0.1");
-        Assert.Null(P.Obj("E28(Clone)"));
+        Assert.Equal(falls, P.Count("explode(Clone)"));
+        P.Do("wait 0.5");
+        Assert.Equal(falls == 0, P.Obj("E28(Clone)") != null);
+        Assert.Equal(falls, GameScript.enemiesDefeated);
+        Assert.Equal(10 * falls, GameScript.exp);
+        P.Clean();
+    }
+
+    // Two blows in one frame fell an enemy once: one kill, its exp and three coins once.
+    [Theory]
+    [InlineData("E/E1", 10)]
+    [InlineData("E/E5", 20)]
+    public void EnemyStruckTwiceInOneFrameFallsOnce(string enemy, int exp)
+    {
+        P.Battle(start: false);
+        var foe = P.Put(Resources.Load(enemy), 5);
+        P.Do("wait 0.1");
+        foe.SendMessage("TakeDamage", 999);
+        foe.SendMessage("TakeDamage", 999);
+        P.Do("wait 0.1");
         Assert.Equal(1, GameScript.enemiesDefeated);
-        Assert.Equal(10, GameScript.exp);
+        Assert.Equal(exp, GameScript.exp);
+        Assert.Equal(3, P.Count("C(Clone)"));
+        P.Clean();
+    }
+
+    // A Big Slime splits into three slimes on the hit that fells it, once, though it had HP to spare before it.
+    [Fact]
+    public void BigSlimeSplitsOnceWhenItFalls()
+    {
+        P.Battle(start: false);
+        var slime = P.Put(Resources.Load("E/E17"), 5);
+        P.Do("wait 0.1");
+        slime.GetComponent<EnemyScript>().hp = 5;
+        slime.SendMessage("TakeDamage", 20);
+        slime.SendMessage("TakeDamage", 20);
+        P.Do("wait 0.1");
+        Assert.Equal(3, Host.Objects.Count(g => g.active && g.GetComponent<EE10Slime>() != null));
+        Assert.Equal(1, GameScript.enemiesDefeated);
+        P.Clean();
+    }
+
+    // An enemy stunned by a second Viking shout while the first holds walks on when the second ends.
+    [Theory]
+    [InlineData("E/E1")]
+    [InlineData("E/E5")]
+    public void EnemyWalksOnAfterTwoShouts(string enemy)
+    {
+        P.Battle(start: false);
+        var foe = P.Put(Resources.Load(enemy), 5);
+        P.Do("wait 0.1");
+        GameObject shout = P.Script<GameScript>().shout;
+        Object.Instantiate(shout, foe.transform.position, Quaternion.identity);
+        P.Do("wait 0.5");
+        float x = foe.transform.position.x;
+        Object.Instantiate(shout, foe.transform.position, Quaternion.identity);
+        P.Do("wait 0.9");
+        Assert.Equal(x, foe.transform.position.x);
+        P.Do("wait 1");
+        Assert.True(foe.transform.position.x < x - 0.3f);
+        P.Clean();
+    }
+
+    // An Imp struck again and again shifts one lane at a time and ends in a lane, not stalled between two.
+    [Fact]
+    public void ImpStruckWhileShiftingEndsInALane()
+    {
+        P.Battle(start: false);
+        var imp = P.Put(Resources.Load("E/E16"), 5);
+        P.Do("wait 0.1");
+        for (int i = 0; i < 30; i++)
+        {
+            imp.SendMessage("TakeDamage", 1);
+            P.Do("wait 0.04");
+        }
+        P.Do("wait 2");
+        Assert.Contains((float)System.Math.Round(imp.transform.position.y, 3), new[] { -2f, 0f, 2f });
+        Assert.InRange(imp.transform.position.x, 0, 8);
+        P.Clean();
+    }
+
+    // A Pirate's bomb that two enemies reach at once blows up once.
+    [Fact]
+    public void PirateBombBlowsUpOnce()
+    {
+        P.Battle(start: false);
+        GameObject bomb = ((GameObject)Resources.Load("U/U15")).GetComponent<U15Pirate>().bomb;
+        P.Put(bomb, 3);
+        P.Put(Resources.Load("E/E1"), 3);
+        P.Put(Resources.Load("E/E1"), 3);
+        Assert.True(P.Until(() => P.Count("BE(Clone)") > 0, 2));
+        Assert.Equal(1, P.Count("BE(Clone)"));
         P.Clean();
     }
 
@@ -512,8 +605,8 @@ public class CombatRules
     public void EnemyShotHurtsTheUnitItMeetsOnceAndGoes()
     {
         P.Battle(start: false);
-        Object.Instantiate(Resources.Load("E/E5"), new Vector3(5, 0, 0), Quaternion.Euler(0, 180, 180));
-        var unit = ((GameObject)Object.Instantiate(Resources.Load("U/U1"), new Vector3(-5, 0, 0), Quaternion.Euler(0, 180, 180))).GetComponent<UnitScript>();
+        P.Put(Resources.Load("E/E5"), 5);
+        var unit = P.Put(Resources.Load("U/U1"), -5).GetComponent<UnitScript>();
         FieldInfo hp = typeof(UnitScript).GetField("hp", BindingFlags.NonPublic | BindingFlags.Instance);
         Assert.True(P.Until(() => P.Shown("archerProjectile(Clone)"), 10));
         GameObject shot = P.Obj("archerProjectile(Clone)");
@@ -531,9 +624,9 @@ public class CombatRules
     {
         P.Battle("uL10=3", start: false);
         GameObject skeleton = ((GameObject)Resources.Load("U/U10")).GetComponent<UnitRanged>().projectile;
-        var goblin = ((GameObject)Object.Instantiate(Resources.Load("E/E1"), new Vector3(2, 0, 0), Quaternion.Euler(0, 180, 180))).GetComponent<EnemyScript>();
+        var goblin = P.Put(Resources.Load("E/E1"), 2).GetComponent<EnemyScript>();
         P.Do("wait 0.1");
-        Object.Instantiate(skeleton, new Vector3(0, 0, 0), Quaternion.Euler(0, 180, 180));
+        P.Put(skeleton, 0);
         Assert.True(P.Until(() => goblin.hp < goblin.maxhp, 5));
         Assert.Equal(28, goblin.maxhp - goblin.hp);
         P.Clean();

@@ -3,6 +3,7 @@ using System.Collections;
 
 [System.Serializable]
 public class EE16Imp : EnemyScript {
+	bool shifting;
      	
 	override public void Awake () {
 		base.SetStats(49,2,.3f,1,GameScript.eLevel,0,10,1);
@@ -18,6 +19,8 @@ public class EE16Imp : EnemyScript {
 	}
 
 	virtual public IEnumerator Shift () {
+		if(shifting) yield break;
+		shifting = true;
 		var row = (int)t.position.y;
 		if(row == 2) {
 			while(t.position.y > 0) {
@@ -59,5 +62,6 @@ public class EE16Imp : EnemyScript {
 			t.position = new Vector3(t.position.x, 0, t.position.z);
 			t.position = new Vector3(t.position.x, t.position.y, 0);
 		}
+		shifting = false;
 	}
 }

@@ -8,7 +8,7 @@ public class EE17BigSlime : EnemyScript {
 	}
 
 	override public void TakeDamage (int dmg) {
-		if(hp<2) {
+		if(hp > 0 && hp - dmg < 1) {
 			for(int i=0;i<3;i++){
 				Object.Instantiate(Resources.Load("P"), GetPos(i,(int)t.position.x ),Quaternion.Euler(0, 180, 180));
 				Object.Instantiate(Resources.Load("E/E10"), GetPos(i,(int)t.position.x ),Quaternion.Euler(0, 180, 180));

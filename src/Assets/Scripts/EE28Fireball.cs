@@ -17,7 +17,7 @@ public class EE28Fireball : EnemyScript {
 	}
 
 	override public void TakeDamage (int dmg) {
-		if(hp < 10) {
+		if(hp > 0 && hp - dmg < 1) {
 			Object.Instantiate(explode,t.position,Quaternion.Euler(0,180,180));
 			base.TakeDamage(dmg);
 		} else {

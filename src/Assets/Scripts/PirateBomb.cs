@@ -5,6 +5,7 @@ using UnityEngine;
 public class PirateBomb : MonoBehaviour
 {
     public GameObject @base;
+    private bool lit;
 
     public virtual void OnTriggerEnter(Collider c)
     {
@@ -14,6 +15,8 @@ public class PirateBomb : MonoBehaviour
 
     public virtual IEnumerator BlowUp()
     {
+        if (lit) yield break;
+        lit = true;
         int i;
         i = 0;
         while (i < 4)

@@ -26,6 +26,8 @@ public class EnemyRanged : MonoBehaviour
 	public bool dragon;
 	public Transform dragMouth;
 	public bool plant;
+	float tempspd;
+	int freezes;
 	bool leavin;
 	
 	public virtual void Awake()
@@ -169,7 +171,7 @@ public class EnemyRanged : MonoBehaviour
 	{
 		hp -= dmg;
 		
-		if(hp < 1)
+		if(hp < 1 && hp + dmg > 0)
 		{
 			Instantiate(Resources.Load("P"), t.position, Quaternion.Euler(0,180,180));
 			Instantiate(Resources.Load("E" + exp), t.position, Quaternion.Euler(0,180,180));
@@ -326,10 +328,12 @@ public class EnemyRanged : MonoBehaviour
 	
 	public virtual IEnumerator Freeze()
 	{
-		float tempspd = speed;
+		if(freezes++ == 0)
+			tempspd = speed;
 		speed = 0;
 		yield return new WaitForSeconds(1);
-		speed = tempspd;
+		if(--freezes == 0)
+			speed = tempspd;
 	}
 	
 	public virtual IEnumerator Chance()

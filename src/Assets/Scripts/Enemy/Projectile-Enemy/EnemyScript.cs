@@ -23,6 +23,8 @@ public class EnemyScript : MonoBehaviour
 	public AudioClip enterAudio;
 	public bool isDeath;
 	public bool plant;
+	float tempspd;
+	int freezes;
 	
 	public virtual void Awake()
 	{
@@ -137,7 +139,7 @@ public class EnemyScript : MonoBehaviour
 	{
 		hp -= dmg;
 		
-		if(hp < 1)
+		if(hp < 1 && hp + dmg > 0)
 		{
 			Instantiate(Resources.Load("P"), t.position, Quaternion.Euler(0,180,180));
 			Instantiate(Resources.Load("E" + exp), t.position, Quaternion.Euler(0,180,180));
@@ -234,10 +236,12 @@ public class EnemyScript : MonoBehaviour
 	
 	public virtual IEnumerator Freeze()
 	{
-		float tempspd = speed;
+		if(freezes++ == 0)
+			tempspd = speed;
 		speed = 0;
 		yield return new WaitForSeconds(1);
-		speed = tempspd;
+		if(--freezes == 0)
+			speed = tempspd;
 	}
 	
 	public virtual IEnumerator Chance()
