@@ -861,6 +861,7 @@ public virtual void  UpgradeUnit ( GameObject g  ){
 
 						case "bCredits":
 						isExtra = true;
+						if (credits) Destroy(credits);
 						credits = (GameObject)Instantiate(Resources.Load("CC"), new Vector3(-100, 0, 2), Quaternion.identity);
 						break;
 			}
@@ -1905,7 +1906,7 @@ float x = 0;
 		PlayerPrefs.SetInt("unitU3", 1);
 		}
 
-		if (x >= 20)
+		if (x >= 16)
 		{
 		achieve[39].active = true;
 		PlayerPrefs.SetInt("unitU4", 1);

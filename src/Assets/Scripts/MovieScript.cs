@@ -105,6 +105,7 @@ public class MovieScript : MonoBehaviour
 
     public virtual IEnumerator ShowConcept()
     {
+        if (!concept) yield break;
         concept.active = true;
         concept.SetActiveRecursively(true);
         yield return new WaitForSeconds(15);
