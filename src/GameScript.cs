@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -354,7 +353,7 @@ public class GameScript : MonoBehaviour
         SetLevelCap();
         StartCoroutine_Auto(LevelCheck());
         totalexp = PlayerPrefs.GetInt("s6");
-        print(RuntimeServices.op_Addition("current exp = ", totalexp));
+        print("current exp = " + totalexp);
         uSummoned = PlayerPrefs.GetInt("s5");
         if (uSummoned < 50)
         {
@@ -375,7 +374,7 @@ public class GameScript : MonoBehaviour
         boostCap = 10;
         speedBonus = PlayerPrefs.GetInt("i5") * 0.1f;
         bonusATK = PlayerPrefs.GetInt("i3") * 0.1f + 1;
-        print(RuntimeServices.op_Addition(bonusATK, " is bonus atk"));
+        print(bonusATK.ToString("G7") + " is bonus atk");
         if (PlayerPrefs.GetInt("fT") == 0)
         {
             PlayerPrefs.SetInt("hCL", 1);
@@ -388,7 +387,7 @@ public class GameScript : MonoBehaviour
             environment = 99;
             chests = 0;
             enemyHP = 20;
-            txtEnemyHP.text = RuntimeServices.op_Addition(string.Empty, enemyHP);
+            txtEnemyHP.text = "" + enemyHP;
             Cutscene(cutscene);
         }
         else if (PlayerPrefs.GetInt("fT") == 1)
@@ -403,7 +402,7 @@ public class GameScript : MonoBehaviour
             environment = 98;
             chests = 0;
             enemyHP = 50;
-            txtEnemyHP.text = RuntimeServices.op_Addition(string.Empty, enemyHP);
+            txtEnemyHP.text = "" + enemyHP;
             Cutscene(cutscene);
         }
         else if (PlayerPrefs.GetInt("fT") == 2)
@@ -418,7 +417,7 @@ public class GameScript : MonoBehaviour
             environment = 97;
             chests = 0;
             enemyHP = 50;
-            txtEnemyHP.text = RuntimeServices.op_Addition(string.Empty, enemyHP);
+            txtEnemyHP.text = "" + enemyHP;
             Cutscene(cutscene);
         }
         else if (PlayerPrefs.GetInt("fT") == 3)
@@ -433,7 +432,7 @@ public class GameScript : MonoBehaviour
             environment = 96;
             chests = 0;
             enemyHP = 50;
-            txtEnemyHP.text = RuntimeServices.op_Addition(string.Empty, enemyHP);
+            txtEnemyHP.text = "" + enemyHP;
             Cutscene(cutscene);
         }
         else
@@ -451,7 +450,7 @@ public class GameScript : MonoBehaviour
             SetEnemyHP();
             GenerateChests();
             int num = 0;
-            print(RuntimeServices.op_Addition("CURGAMEMODE : ", MenuScript.curGameMode));
+            print("CURGAMEMODE : " + MenuScript.curGameMode);
             switch (MenuScript.curGameMode)
             {
                 case 0:
@@ -465,8 +464,8 @@ public class GameScript : MonoBehaviour
                         }
                     }
                     eLevel = 1 + num;
-                    txtLevel.text = RuntimeServices.op_Addition("Level: ", MenuScript.curClassicLevel);
-                    txtEnemyHP.text = RuntimeServices.op_Addition(string.Empty, enemyHP);
+                    txtLevel.text = "Level: " + MenuScript.curClassicLevel;
+                    txtEnemyHP.text = "" + enemyHP;
                     break;
                 case 1:
                     GenerateLevel(1, MenuScript.curUWLevel);
@@ -479,8 +478,8 @@ public class GameScript : MonoBehaviour
                         }
                     }
                     eLevel = 1 + num * 5;
-                    txtLevel.text = RuntimeServices.op_Addition("Level: ", MenuScript.curUWLevel);
-                    txtEnemyHP.text = RuntimeServices.op_Addition(string.Empty, enemyHP);
+                    txtLevel.text = "Level: " + MenuScript.curUWLevel;
+                    txtEnemyHP.text = "" + enemyHP;
                     break;
                 case 2:
                     txtEnemyHP.text = "-";
@@ -498,8 +497,8 @@ public class GameScript : MonoBehaviour
             curBar = 0;
             boostCap = 10;
             enemiesDefeated = 0;
-            txtBoost.text = RuntimeServices.op_Addition("Boost:", boostCap);
-            txtHealth.text = RuntimeServices.op_Addition(string.Empty, health);
+            txtBoost.text = "Boost:" + boostCap;
+            txtHealth.text = "" + health;
             SetUnitLevel();
             CheckTeam();
             bStart.active = true;
@@ -524,7 +523,7 @@ public class GameScript : MonoBehaviour
             num = (int)(num * (i * 1.5f));
             num2 = (int)(num2 * (i * 1.5f));
             num3 = num2 / num;
-            print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level ", i + 1), " HP:"), num2), " ATK:"), num), "RATIO: "), num3));
+            print("Level " + (i + 1) + " HP:" + num2 + " ATK:" + num + "RATIO: " + num3);
         }
     }
 
@@ -551,7 +550,7 @@ public class GameScript : MonoBehaviour
     public virtual void RingGenerate()
     {
         int num = UnityEngine.Random.Range(0, 7);
-        if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("r", num)) == 0)
+        if (PlayerPrefs.GetInt("r" + num) == 0)
         {
             ring = num;
         }
@@ -567,7 +566,7 @@ public class GameScript : MonoBehaviour
         {
             if (totalexp >= levelCap)
             {
-                print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("You leveled up! exp:", exp), " totalexp: "), totalexp));
+                print("You leveled up! exp:" + exp + " totalexp: " + totalexp);
                 levelUp.active = true;
                 MenuScript.playerLevel++;
                 PlayerPrefs.SetInt("pL", MenuScript.playerLevel);
@@ -586,7 +585,7 @@ public class GameScript : MonoBehaviour
             num = (int)(num * 1.5f);
         }
         levelCap = num;
-        print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Current Level: ", MenuScript.playerLevel), " Current levelCap: "), levelCap));
+        print("Current Level: " + MenuScript.playerLevel + " Current levelCap: " + levelCap);
     }
 
     public virtual void Cutscene(int c)
@@ -594,13 +593,13 @@ public class GameScript : MonoBehaviour
         switch (c)
         {
             case 0:
-                StartCoroutine_Auto(Talk(RuntimeServices.op_Addition("Hello Adventurer, welcome to the Pixel" + "\n", "Kingdom.")));
+                StartCoroutine_Auto(Talk("Hello Adventurer, welcome to the Pixel" + "\n" + "Kingdom."));
                 break;
             case 1:
-                StartCoroutine_Auto(Talk(RuntimeServices.op_Addition(RuntimeServices.op_Addition("These once peaceful lands have been" + "\n", "overrun by monsters and we need your" + "\n"), "help.")));
+                StartCoroutine_Auto(Talk("These once peaceful lands have been" + "\n" + "overrun by monsters and we need your" + "\n" + "help."));
                 break;
             case 2:
-                StartCoroutine_Auto(Talk(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Here, take your very first unit and" + "\n", "defeat the horde of Goblins that are" + "\n"), "about to attack!")));
+                StartCoroutine_Auto(Talk("Here, take your very first unit and" + "\n" + "defeat the horde of Goblins that are" + "\n" + "about to attack!"));
                 break;
             case 3:
                 talk.active = false;
@@ -608,7 +607,7 @@ public class GameScript : MonoBehaviour
                 break;
             case 4:
                 unlockScreen.active = false;
-                StartCoroutine_Auto(Talk(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Your goal is to get units across the" + "\n", "battlefield to deal damage to the enemy" + "\n"), "army.")));
+                StartCoroutine_Auto(Talk("Your goal is to get units across the" + "\n" + "battlefield to deal damage to the enemy" + "\n" + "army."));
                 break;
             case 5:
                 talk.active = false;
@@ -626,10 +625,10 @@ public class GameScript : MonoBehaviour
                 StartCoroutine_Auto(Talk("Great job, adventurer!"));
                 break;
             case 9:
-                StartCoroutine_Auto(Talk(RuntimeServices.op_Addition(RuntimeServices.op_Addition("You will become more powerful as you" + "\n", "unlock and collect more units to fight" + "\n"), "under your command.")));
+                StartCoroutine_Auto(Talk("You will become more powerful as you" + "\n" + "unlock and collect more units to fight" + "\n" + "under your command."));
                 break;
             case 10:
-                StartCoroutine_Auto(Talk(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Also, you should boost your mana to" + "\n", "regenerate mana quickly each round." + "\n"), "Let's see it in action!")));
+                StartCoroutine_Auto(Talk("Also, you should boost your mana to" + "\n" + "regenerate mana quickly each round." + "\n" + "Let's see it in action!"));
                 break;
             case 11:
                 numTeam = 2;
@@ -647,16 +646,16 @@ public class GameScript : MonoBehaviour
                 StartCoroutine_Auto(Win2());
                 break;
             case 13:
-                StartCoroutine_Auto(Talk(RuntimeServices.op_Addition("It looks like you're getting the" + "\n", "hang of it, adventurer!")));
+                StartCoroutine_Auto(Talk("It looks like you're getting the" + "\n" + "hang of it, adventurer!"));
                 break;
             case 14:
-                StartCoroutine_Auto(Talk(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Each unit has a Mana Cost, which" + "\n", "is also the damage they do to the" + "\n"), "enemy HP.")));
+                StartCoroutine_Auto(Talk("Each unit has a Mana Cost, which" + "\n" + "is also the damage they do to the" + "\n" + "enemy HP."));
                 break;
             case 15:
-                StartCoroutine_Auto(Talk(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Make sure enemies don't get to your" + "\n", "side, because they will reduce your" + "\n"), "HP by 1 point!")));
+                StartCoroutine_Auto(Talk("Make sure enemies don't get to your" + "\n" + "side, because they will reduce your" + "\n" + "HP by 1 point!"));
                 break;
             case 16:
-                StartCoroutine_Auto(Talk(RuntimeServices.op_Addition("Let's see you storm this castle and" + "\n", "bring the enemy HP to 0!")));
+                StartCoroutine_Auto(Talk("Let's see you storm this castle and" + "\n" + "bring the enemy HP to 0!"));
                 break;
             case 17:
                 talk.active = false;
@@ -681,10 +680,10 @@ public class GameScript : MonoBehaviour
                 Cutscene(cutscene);
                 break;
             case 20:
-                StartCoroutine_Auto(Talk(RuntimeServices.op_Addition(RuntimeServices.op_Addition("If you survive this cave, you should" + "\n", "check out the Merchant to see what" + "\n"), "kind of items you can buy with gold.")));
+                StartCoroutine_Auto(Talk("If you survive this cave, you should" + "\n" + "check out the Merchant to see what" + "\n" + "kind of items you can buy with gold."));
                 break;
             case 21:
-                StartCoroutine_Auto(Talk(RuntimeServices.op_Addition(RuntimeServices.op_Addition("The Guild offers more units to unlock" + "\n", "as well as the ability to upgrade units" + "\n"), "you already own.")));
+                StartCoroutine_Auto(Talk("The Guild offers more units to unlock" + "\n" + "as well as the ability to upgrade units" + "\n" + "you already own."));
                 break;
             case 22:
                 StartCoroutine_Auto(Talk("Is that... Spiders I hear?"));
@@ -707,7 +706,7 @@ public class GameScript : MonoBehaviour
                 StartCoroutine_Auto(InitializeGame());
                 break;
             case 24:
-                StartCoroutine_Auto(Talk(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Looks like you have a lot of gold!" + "\n", "Go to the Guild to unlock a special" + "\n"), "unit.")));
+                StartCoroutine_Auto(Talk("Looks like you have a lot of gold!" + "\n" + "Go to the Guild to unlock a special" + "\n" + "unit."));
                 break;
             case 25:
                 unlockScreen.active = false;
@@ -737,7 +736,7 @@ public class GameScript : MonoBehaviour
     public virtual IEnumerator UnlockUnitScreen(int u)
     {
         audio.PlayOneShot(unlockSound);
-        unlockObject.renderer.material = (Material)Resources.Load(RuntimeServices.op_Addition("I/i", u));
+        unlockObject.renderer.material = (Material)Resources.Load("I/i" + u);
         switch (u)
         {
             case 1:
@@ -762,7 +761,7 @@ public class GameScript : MonoBehaviour
         unlockScreen.collider.enabled = true;
     }
 
-    public virtual IEnumerator Talk(string @string)
+    public virtual IEnumerator Talk(string line)
     {
         isTalking = true;
         talk.active = true;
@@ -774,11 +773,11 @@ public class GameScript : MonoBehaviour
             talkCounter = 0;
         }
         yield return new WaitForSeconds(0.1f);
-        audio.PlayOneShot((AudioClip)Resources.Load(RuntimeServices.op_Addition("A/oT", talkCounter)));
+        audio.PlayOneShot((AudioClip)Resources.Load("A/oT" + talkCounter));
         talkCounter++;
-        for (int i = 0; i < @string.Length; i++)
+        for (int i = 0; i < line.Length; i++)
         {
-            txtTalk.text = RuntimeServices.op_Addition(txtTalk.text, @string[i]);
+            txtTalk.text += line[i];
             audio.PlayOneShot(popp);
             yield return new WaitForSeconds(0.02f);
         }
@@ -794,7 +793,7 @@ public class GameScript : MonoBehaviour
     {
         for (int i = 1; i < 20; i++)
         {
-            if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("g", i)) > 0)
+            if (PlayerPrefs.GetInt("g" + i) > 0)
             {
                 Gear[i] = 1;
             }
@@ -832,26 +831,26 @@ public class GameScript : MonoBehaviour
         return new Vector3(6f, (float)num * 2f, (float)num * 2f);
     }
 
-    public virtual void GenerateLevel(int mode, object level)
+    public virtual void GenerateLevel(int mode, int level)
     {
         if (mode == 0)
         {
-            if (RuntimeServices.EqualityOperator(level, 0))
+            if (level == 0)
             {
                 UnityEngine.Object.Instantiate(Resources.Load("BG/bg0"), new Vector3(0f, 0f, 0f), Quaternion.identity);
                 environment = 0;
             }
-            else if (RuntimeServices.EqualityOperator(level, 1))
+            else if (level == 1)
             {
                 UnityEngine.Object.Instantiate(Resources.Load("BG/bg1"), new Vector3(0f, 0f, 0f), Quaternion.identity);
                 environment = 1;
             }
-            else if (RuntimeServices.EqualityOperator(level, 2))
+            else if (level == 2)
             {
                 UnityEngine.Object.Instantiate(Resources.Load("BG/bg2"), new Vector3(0f, 0f, 0f), Quaternion.identity);
                 environment = 2;
             }
-            else if (RuntimeServices.EqualityOperator(level, 3))
+            else if (level == 3)
             {
                 UnityEngine.Object.Instantiate(Resources.Load("BG/bg3"), new Vector3(0f, 0f, 0f), Quaternion.identity);
                 environment = 3;
@@ -930,7 +929,7 @@ public class GameScript : MonoBehaviour
         t.gameObject.active = true;
         for (i = 0; i < length; ++i)
         {
-            t.text = RuntimeServices.op_Addition(t.text, sentence[i]);
+            t.text += sentence[i];
             yield return new WaitForSeconds(0.01f);
         }
     }
@@ -939,7 +938,7 @@ public class GameScript : MonoBehaviour
     {
         for (int i = 0; i < 20; i++)
         {
-            uLevel[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition("uL", i));
+            uLevel[i] = PlayerPrefs.GetInt("uL" + i);
         }
     }
 
@@ -951,8 +950,8 @@ public class GameScript : MonoBehaviour
     {
         for (int i = 0; i < 8; i++)
         {
-            icon[i].renderer.material = (Material)Resources.Load(RuntimeServices.op_Addition("I/i", MenuScript.Team[i]));
-            icon[i].name = RuntimeServices.op_Addition("icon", MenuScript.Team[i]);
+            icon[i].renderer.material = (Material)Resources.Load("I/i" + MenuScript.Team[i]);
+            icon[i].name = "icon" + MenuScript.Team[i];
         }
     }
 
@@ -1040,7 +1039,7 @@ public class GameScript : MonoBehaviour
             yield return new WaitForSeconds(1f);
             for (int i = 1; i < 7; i++)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("i", i), 0);
+                PlayerPrefs.SetInt("i" + i, 0);
             }
         }
     }
@@ -1055,7 +1054,7 @@ public class GameScript : MonoBehaviour
             ManaScript.mana += 10;
             UnityEngine.Object.Instantiate(Resources.Load("B"), propMana.transform.position, Quaternion.Euler(0f, 180f, 180f));
             audio.PlayOneShot(ring2);
-            txtMana.text = RuntimeServices.op_Addition(string.Empty, ManaScript.mana);
+            txtMana.text = "" + ManaScript.mana;
             yield return new WaitForSeconds(0.5f);
         }
         PlayerPrefs.SetInt("i2", 0);
@@ -1064,7 +1063,7 @@ public class GameScript : MonoBehaviour
             health += 5f;
             UnityEngine.Object.Instantiate(Resources.Load("B"), propHeart.transform.position, Quaternion.Euler(0f, 180f, 180f));
             audio.PlayOneShot(ring1);
-            txtHealth.text = RuntimeServices.op_Addition(string.Empty, health);
+            txtHealth.text = "" + health;
             yield return new WaitForSeconds(0.5f);
         }
         maxHealth = health;
@@ -1081,7 +1080,7 @@ public class GameScript : MonoBehaviour
             if (num2 != 0)
             {
                 unitCost[num].text = string.Empty;
-                unitCost[num].text = RuntimeServices.op_Addition(string.Empty, GetUnitCost(num2));
+                unitCost[num].text = "" + GetUnitCost(num2);
             }
             else
             {
@@ -1098,7 +1097,7 @@ public class GameScript : MonoBehaviour
     {
         for (int i = 0; i < 8; i++)
         {
-            MenuScript.Team[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition("t", i));
+            MenuScript.Team[i] = PlayerPrefs.GetInt("t" + i);
         }
     }
 
@@ -1106,7 +1105,7 @@ public class GameScript : MonoBehaviour
     {
         for (int i = 0; i < 8; i++)
         {
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition("t", i), MenuScript.Team[i]);
+            PlayerPrefs.SetInt("t" + i, MenuScript.Team[i]);
         }
     }
 
@@ -1167,7 +1166,7 @@ public class GameScript : MonoBehaviour
         numTeam = 0;
         for (num = 0; num < 8; num++)
         {
-            if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("t", num)) > 0)
+            if (PlayerPrefs.GetInt("t" + num) > 0)
             {
                 numTeam++;
             }
@@ -1176,10 +1175,10 @@ public class GameScript : MonoBehaviour
 
     public virtual void PrintTeam()
     {
-        print(RuntimeServices.op_Addition("numTeam: ", numTeam));
+        print("numTeam: " + numTeam);
         for (int i = 0; i < 8; i++)
         {
-            print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Slot ", i), ": "), MenuScript.Team[i]));
+            print("Slot " + i + ": " + MenuScript.Team[i]);
         }
     }
 
@@ -1189,7 +1188,7 @@ public class GameScript : MonoBehaviour
         {
             for (int i = 1; i < 7; i++)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("i", i), 0);
+                PlayerPrefs.SetInt("i" + i, 0);
             }
             StartCoroutine_Auto(Pause());
         }
@@ -1825,8 +1824,8 @@ public class GameScript : MonoBehaviour
         {
             audio.PlayOneShot(shift);
             bb[a].active = true;
-            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("T/t", a + 1)), GetTeamPos(numTeam), Quaternion.Euler(0f, 180f, 180f));
-            gameObject.name = RuntimeServices.op_Addition("t", numTeam);
+            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("T/t" + (a + 1)), GetTeamPos(numTeam), Quaternion.Euler(0f, 180f, 180f));
+            gameObject.name = "t" + numTeam;
             gameObject.transform.parent = teamOrganize.transform;
             MenuScript.Team[numTeam] = a + 1;
             teamIcons[numTeam] = gameObject;
@@ -1847,7 +1846,7 @@ public class GameScript : MonoBehaviour
                 if (teamIcons[num + 1] != null)
                 {
                     teamIcons[num + 1].transform.position = GetTeamPos(num);
-                    teamIcons[num + 1].name = RuntimeServices.op_Addition("t", num);
+                    teamIcons[num + 1].name = "t" + num;
                     teamIcons[num] = teamIcons[num + 1];
                     MenuScript.Team[num] = MenuScript.Team[num + 1];
                 }
@@ -1873,7 +1872,7 @@ public class GameScript : MonoBehaviour
         numTeam = 0;
         for (int i = 0; i < 20; i++)
         {
-            if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("uL", i)) > 0)
+            if (PlayerPrefs.GetInt("uL" + i) > 0)
             {
                 bb[i - 1].active = false;
             }
@@ -1883,8 +1882,8 @@ public class GameScript : MonoBehaviour
             if (MenuScript.Team[i] > 0)
             {
                 numTeam++;
-                GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("T/t", MenuScript.Team[i])), GetTeamPos(i), Quaternion.Euler(0f, 180f, 180f));
-                gameObject.name = RuntimeServices.op_Addition("t", i);
+                GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("T/t" + MenuScript.Team[i]), GetTeamPos(i), Quaternion.Euler(0f, 180f, 180f));
+                gameObject.name = "t" + i;
                 bb[MenuScript.Team[i] - 1].active = true;
                 gameObject.transform.parent = teamOrganize.transform;
                 teamIcons[i] = gameObject;
@@ -2005,20 +2004,20 @@ public class GameScript : MonoBehaviour
                 {
                     case 0:
                         {
-                            GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition("UN/U", curUnit), "D")), new Vector3(-9f, 2f, 2f), Quaternion.Euler(0f, 180f, 180f));
-                            gameObject3.name = RuntimeServices.op_Addition("U", curUnit);
+                            GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, 2f, 2f), Quaternion.Euler(0f, 180f, 180f));
+                            gameObject3.name = "U" + curUnit;
                             break;
                         }
                     case 1:
                         {
-                            GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition("UN/U", curUnit), "D")), new Vector3(-9f, 0f, 0f), Quaternion.Euler(0f, 180f, 180f));
-                            gameObject2.name = RuntimeServices.op_Addition("U", curUnit);
+                            GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, 0f, 0f), Quaternion.Euler(0f, 180f, 180f));
+                            gameObject2.name = "U" + curUnit;
                             break;
                         }
                     default:
                         {
-                            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition("UN/U", curUnit), "D")), new Vector3(-9f, -2f, -2f), Quaternion.Euler(0f, 180f, 180f));
-                            gameObject.name = RuntimeServices.op_Addition("U", curUnit);
+                            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, -2f, -2f), Quaternion.Euler(0f, 180f, 180f));
+                            gameObject.name = "U" + curUnit;
                             break;
                         }
                 }
@@ -2029,20 +2028,20 @@ public class GameScript : MonoBehaviour
                 {
                     case 0:
                         {
-                            GameObject gameObject4 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("U/U", curUnit)), new Vector3(-9f, 2f, 2f), Quaternion.Euler(0f, 180f, 180f));
-                            gameObject4.name = RuntimeServices.op_Addition("U", curUnit);
+                            GameObject gameObject4 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, 2f, 2f), Quaternion.Euler(0f, 180f, 180f));
+                            gameObject4.name = "U" + curUnit;
                             break;
                         }
                     case 1:
                         {
-                            GameObject gameObject5 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("U/U", curUnit)), new Vector3(-9f, 0f, 0f), Quaternion.Euler(0f, 180f, 180f));
-                            gameObject5.name = RuntimeServices.op_Addition("U", curUnit);
+                            GameObject gameObject5 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, 0f, 0f), Quaternion.Euler(0f, 180f, 180f));
+                            gameObject5.name = "U" + curUnit;
                             break;
                         }
                     default:
                         {
-                            GameObject gameObject6 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("U/U", curUnit)), new Vector3(-9f, -2f, -2f), Quaternion.Euler(0f, 180f, 180f));
-                            gameObject6.name = RuntimeServices.op_Addition("U", curUnit);
+                            GameObject gameObject6 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, -2f, -2f), Quaternion.Euler(0f, 180f, 180f));
+                            gameObject6.name = "U" + curUnit;
                             break;
                         }
                 }
@@ -2153,11 +2152,11 @@ public class GameScript : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         if (MenuScript.curGameMode == 0)
         {
-            StartCoroutine_Auto(Write(txtLevelComplete, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level ", MenuScript.curClassicLevel), " Complete!")));
+            StartCoroutine_Auto(Write(txtLevelComplete, "Level " + MenuScript.curClassicLevel + " Complete!"));
         }
         else if (MenuScript.curGameMode == 1)
         {
-            StartCoroutine_Auto(Write(txtLevelComplete, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level ", MenuScript.curUWLevel), " Complete!")));
+            StartCoroutine_Auto(Write(txtLevelComplete, "Level " + MenuScript.curUWLevel + " Complete!"));
         }
         if (GetPercent() == 100f)
         {
@@ -2169,15 +2168,15 @@ public class GameScript : MonoBehaviour
             perf = 1f;
         }
         yield return new WaitForSeconds(0.2f);
-        StartCoroutine_Auto(Write(txt0, RuntimeServices.op_Addition("Enemies defeated: ", enemiesDefeated)));
+        StartCoroutine_Auto(Write(txt0, "Enemies defeated: " + enemiesDefeated));
         yield return new WaitForSeconds(0.2f);
-        StartCoroutine_Auto(Write(txt1, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Health Remaining: ", GetPercent()), "%")));
+        StartCoroutine_Auto(Write(txt1, "Health Remaining: " + GetPercent().ToString("G7") + "%"));
         yield return new WaitForSeconds(0.2f);
-        StartCoroutine_Auto(Write(txt2, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Time: ", TimeScript.time), "s")));
+        StartCoroutine_Auto(Write(txt2, "Time: " + TimeScript.time + "s"));
         yield return new WaitForSeconds(0.2f);
-        StartCoroutine_Auto(Write(txt3, RuntimeServices.op_Addition("Total EXP Gained: ", exp)));
+        StartCoroutine_Auto(Write(txt3, "Total EXP Gained: " + exp));
         yield return new WaitForSeconds(0.2f);
-        StartCoroutine_Auto(Write(txt4, RuntimeServices.op_Addition("Bonus Gold: ", GetBonusGold())));
+        StartCoroutine_Auto(Write(txt4, "Bonus Gold: " + GetBonusGold()));
         if (PlayerPrefs.GetInt("goldD") == 1)
         {
             txtDoubleGold.active = true;
@@ -2301,7 +2300,7 @@ public class GameScript : MonoBehaviour
             }
             for (int i = 1; i < 7; i++)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("i", i), 0);
+                PlayerPrefs.SetInt("i" + i, 0);
             }
             victory.active = true;
             TimeScript.isPlaying = false;
@@ -2335,7 +2334,7 @@ public class GameScript : MonoBehaviour
             }
             for (int i = 1; i < 7; i++)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("i", i), 0);
+                PlayerPrefs.SetInt("i" + i, 0);
             }
             victory.active = true;
             TimeScript.isPlaying = false;
@@ -2347,11 +2346,11 @@ public class GameScript : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
             if (MenuScript.curGameMode == 0)
             {
-                StartCoroutine_Auto(Write(txtLevelComplete, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level ", MenuScript.curClassicLevel), " Complete!")));
+                StartCoroutine_Auto(Write(txtLevelComplete, "Level " + MenuScript.curClassicLevel + " Complete!"));
             }
             else if (MenuScript.curGameMode == 1)
             {
-                StartCoroutine_Auto(Write(txtLevelComplete, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level ", MenuScript.curUWLevel), " Complete!")));
+                StartCoroutine_Auto(Write(txtLevelComplete, "Level " + MenuScript.curUWLevel + " Complete!"));
             }
             if (GetPercent() == 100f)
             {
@@ -2363,15 +2362,15 @@ public class GameScript : MonoBehaviour
                 perf = 1f;
             }
             yield return new WaitForSeconds(0.2f);
-            StartCoroutine_Auto(Write(txt0, RuntimeServices.op_Addition("Enemies defeated: ", enemiesDefeated)));
+            StartCoroutine_Auto(Write(txt0, "Enemies defeated: " + enemiesDefeated));
             yield return new WaitForSeconds(0.2f);
-            StartCoroutine_Auto(Write(txt1, RuntimeServices.op_Addition("Waves Survived ", SpawnScript.wave)));
+            StartCoroutine_Auto(Write(txt1, "Waves Survived " + SpawnScript.wave));
             yield return new WaitForSeconds(0.2f);
-            StartCoroutine_Auto(Write(txt2, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Time: ", TimeScript.time), "s")));
+            StartCoroutine_Auto(Write(txt2, "Time: " + TimeScript.time + "s"));
             yield return new WaitForSeconds(0.2f);
-            StartCoroutine_Auto(Write(txt3, RuntimeServices.op_Addition("Total EXP Gained: ", exp)));
+            StartCoroutine_Auto(Write(txt3, "Total EXP Gained: " + exp));
             yield return new WaitForSeconds(0.2f);
-            StartCoroutine_Auto(Write(txt4, RuntimeServices.op_Addition("Bonus Gold: ", GetBonusGold())));
+            StartCoroutine_Auto(Write(txt4, "Bonus Gold: " + GetBonusGold()));
             yield return new WaitForSeconds(0.2f);
             AddCoins();
             yield return new WaitForSeconds(0.2f);
@@ -2390,7 +2389,7 @@ public class GameScript : MonoBehaviour
         int num = CoinManager.coins + GetBonusGold();
         PlayerPrefs.SetInt("c", num);
         PlayerPrefs.SetInt("gE", num);
-        txtGold.text = RuntimeServices.op_Addition(string.Empty, num);
+        txtGold.text = "" + num;
     }
 
     public virtual int GetBonusGold()
@@ -2451,7 +2450,7 @@ public class GameScript : MonoBehaviour
                 }
                 else
                 {
-                    txtBoost.text = RuntimeServices.op_Addition("Boost:", boostCap);
+                    txtBoost.text = "Boost:" + boostCap;
                 }
                 shade.active = true;
                 ManaScript.w -= 0.05f;
@@ -2473,7 +2472,7 @@ public class GameScript : MonoBehaviour
         health -= dmg;
         if (!(health > 0f))
         {
-            txtHealth.text = RuntimeServices.op_Addition(string.Empty, 0);
+            txtHealth.text = "0";
             if (!poo)
             {
                 Lose();
@@ -2482,7 +2481,7 @@ public class GameScript : MonoBehaviour
         }
         else
         {
-            txtHealth.text = RuntimeServices.op_Addition(string.Empty, health);
+            txtHealth.text = "" + health;
         }
     }
 
@@ -2496,7 +2495,7 @@ public class GameScript : MonoBehaviour
             load.active = true;
             for (int i = 1; i < 7; i++)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("i", i), 0);
+                PlayerPrefs.SetInt("i" + i, 0);
             }
             PlayerPrefs.SetInt("s5", PlayerPrefs.GetInt("s5") + unitsSummoned);
             PlayerPrefs.SetInt("s6", totalexp);
@@ -2506,7 +2505,7 @@ public class GameScript : MonoBehaviour
             }
             if (acquiredRing > 0)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("r", acquiredRing - 1), 1);
+                PlayerPrefs.SetInt("r" + (acquiredRing - 1), 1);
                 PlayerPrefs.SetInt("r", PlayerPrefs.GetInt("r") + 1);
             }
             Application.LoadLevel(1);
@@ -2552,7 +2551,7 @@ public class GameScript : MonoBehaviour
             s = true;
             for (int i = 1; i < 7; i++)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("i", i), 0);
+                PlayerPrefs.SetInt("i" + i, 0);
             }
             yield return new WaitForSeconds(0.2f);
             load.active = true;
@@ -2582,7 +2581,7 @@ public class GameScript : MonoBehaviour
             }
             for (int i = 1; i < 7; i++)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("i", i), 0);
+                PlayerPrefs.SetInt("i" + i, 0);
             }
         }
         else
@@ -2616,7 +2615,7 @@ public class GameScript : MonoBehaviour
             if (enemyHP <= 0)
             {
                 won = true;
-                txtEnemyHP.text = RuntimeServices.op_Addition(string.Empty, 0);
+                txtEnemyHP.text = "0";
                 spawner.active = false;
                 nuke.active = true;
                 yield return new WaitForSeconds(0.2f);
@@ -2624,7 +2623,7 @@ public class GameScript : MonoBehaviour
             }
             else
             {
-                txtEnemyHP.text = RuntimeServices.op_Addition(string.Empty, enemyHP);
+                txtEnemyHP.text = "" + enemyHP;
             }
             enemyHeart.animation.Play();
             SpawnScript.w -= 0.05f;
