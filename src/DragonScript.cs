@@ -38,7 +38,7 @@ public class DragonScript : UnityEngine.MonoBehaviour {
 				@base.animation.CrossFade("s");
 			}
 		} else {
-			StartCoroutine_Auto(Fight());
+			StartCoroutine(Fight());
 		}
 	}
 	

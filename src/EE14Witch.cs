@@ -15,7 +15,7 @@ public class EE14Witch : EnemyScript {
 	
 	public virtual  void Update() {
 		if (!isShift) {
-			StartCoroutine_Auto(Shift());
+			StartCoroutine(Shift());
 		}
 		t.Translate(UnityEngine.Vector3.left * 1 * UnityEngine.Time.deltaTime);
 	}

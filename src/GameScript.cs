@@ -351,7 +351,7 @@ public class GameScript : MonoBehaviour
     {
         exp = 0;
         SetLevelCap();
-        StartCoroutine_Auto(LevelCheck());
+        StartCoroutine(LevelCheck());
         totalexp = PlayerPrefs.GetInt("s6");
         print("current exp = " + totalexp);
         uSummoned = PlayerPrefs.GetInt("s5");
@@ -593,21 +593,21 @@ public class GameScript : MonoBehaviour
         switch (c)
         {
             case 0:
-                StartCoroutine_Auto(Talk("Hello Adventurer, welcome to the Pixel" + "\n" + "Kingdom."));
+                StartCoroutine(Talk("Hello Adventurer, welcome to the Pixel" + "\n" + "Kingdom."));
                 break;
             case 1:
-                StartCoroutine_Auto(Talk("These once peaceful lands have been" + "\n" + "overrun by monsters and we need your" + "\n" + "help."));
+                StartCoroutine(Talk("These once peaceful lands have been" + "\n" + "overrun by monsters and we need your" + "\n" + "help."));
                 break;
             case 2:
-                StartCoroutine_Auto(Talk("Here, take your very first unit and" + "\n" + "defeat the horde of Goblins that are" + "\n" + "about to attack!"));
+                StartCoroutine(Talk("Here, take your very first unit and" + "\n" + "defeat the horde of Goblins that are" + "\n" + "about to attack!"));
                 break;
             case 3:
                 talk.active = false;
-                StartCoroutine_Auto(UnlockUnitScreen(1));
+                StartCoroutine(UnlockUnitScreen(1));
                 break;
             case 4:
                 unlockScreen.active = false;
-                StartCoroutine_Auto(Talk("Your goal is to get units across the" + "\n" + "battlefield to deal damage to the enemy" + "\n" + "army."));
+                StartCoroutine(Talk("Your goal is to get units across the" + "\n" + "battlefield to deal damage to the enemy" + "\n" + "army."));
                 break;
             case 5:
                 talk.active = false;
@@ -615,20 +615,20 @@ public class GameScript : MonoBehaviour
                 PlayerPrefs.SetInt("t0", 1);
                 MenuScript.Team[0] = 1;
                 PlayerPrefs.SetInt("uL1", 1);
-                StartCoroutine_Auto(InitializeGame());
+                StartCoroutine(InitializeGame());
                 break;
             case 7:
                 unlockScreen.active = false;
-                StartCoroutine_Auto(Win2());
+                StartCoroutine(Win2());
                 break;
             case 8:
-                StartCoroutine_Auto(Talk("Great job, adventurer!"));
+                StartCoroutine(Talk("Great job, adventurer!"));
                 break;
             case 9:
-                StartCoroutine_Auto(Talk("You will become more powerful as you" + "\n" + "unlock and collect more units to fight" + "\n" + "under your command."));
+                StartCoroutine(Talk("You will become more powerful as you" + "\n" + "unlock and collect more units to fight" + "\n" + "under your command."));
                 break;
             case 10:
-                StartCoroutine_Auto(Talk("Also, you should boost your mana to" + "\n" + "regenerate mana quickly each round." + "\n" + "Let's see it in action!"));
+                StartCoroutine(Talk("Also, you should boost your mana to" + "\n" + "regenerate mana quickly each round." + "\n" + "Let's see it in action!"));
                 break;
             case 11:
                 numTeam = 2;
@@ -639,23 +639,23 @@ public class GameScript : MonoBehaviour
                 PlayerPrefs.SetInt("uL2", 1);
                 PlayerPrefs.SetInt("uL1", 1);
                 talk.active = false;
-                StartCoroutine_Auto(InitializeGame());
+                StartCoroutine(InitializeGame());
                 break;
             case 12:
                 unlockScreen.active = false;
-                StartCoroutine_Auto(Win2());
+                StartCoroutine(Win2());
                 break;
             case 13:
-                StartCoroutine_Auto(Talk("It looks like you're getting the" + "\n" + "hang of it, adventurer!"));
+                StartCoroutine(Talk("It looks like you're getting the" + "\n" + "hang of it, adventurer!"));
                 break;
             case 14:
-                StartCoroutine_Auto(Talk("Each unit has a Mana Cost, which" + "\n" + "is also the damage they do to the" + "\n" + "enemy HP."));
+                StartCoroutine(Talk("Each unit has a Mana Cost, which" + "\n" + "is also the damage they do to the" + "\n" + "enemy HP."));
                 break;
             case 15:
-                StartCoroutine_Auto(Talk("Make sure enemies don't get to your" + "\n" + "side, because they will reduce your" + "\n" + "HP by 1 point!"));
+                StartCoroutine(Talk("Make sure enemies don't get to your" + "\n" + "side, because they will reduce your" + "\n" + "HP by 1 point!"));
                 break;
             case 16:
-                StartCoroutine_Auto(Talk("Let's see you storm this castle and" + "\n" + "bring the enemy HP to 0!"));
+                StartCoroutine(Talk("Let's see you storm this castle and" + "\n" + "bring the enemy HP to 0!"));
                 break;
             case 17:
                 talk.active = false;
@@ -669,24 +669,24 @@ public class GameScript : MonoBehaviour
                 PlayerPrefs.SetInt("t2", 3);
                 MenuScript.Team[2] = 3;
                 PlayerPrefs.SetInt("uL3", 1);
-                StartCoroutine_Auto(InitializeGame());
+                StartCoroutine(InitializeGame());
                 break;
             case 18:
                 unlockScreen.active = false;
-                StartCoroutine_Auto(Win2());
+                StartCoroutine(Win2());
                 break;
             case 19:
                 cutscene = 23;
                 Cutscene(cutscene);
                 break;
             case 20:
-                StartCoroutine_Auto(Talk("If you survive this cave, you should" + "\n" + "check out the Merchant to see what" + "\n" + "kind of items you can buy with gold."));
+                StartCoroutine(Talk("If you survive this cave, you should" + "\n" + "check out the Merchant to see what" + "\n" + "kind of items you can buy with gold."));
                 break;
             case 21:
-                StartCoroutine_Auto(Talk("The Guild offers more units to unlock" + "\n" + "as well as the ability to upgrade units" + "\n" + "you already own."));
+                StartCoroutine(Talk("The Guild offers more units to unlock" + "\n" + "as well as the ability to upgrade units" + "\n" + "you already own."));
                 break;
             case 22:
-                StartCoroutine_Auto(Talk("Is that... Spiders I hear?"));
+                StartCoroutine(Talk("Is that... Spiders I hear?"));
                 break;
             case 23:
                 talk.active = false;
@@ -703,15 +703,15 @@ public class GameScript : MonoBehaviour
                 MenuScript.Team[2] = 3;
                 MenuScript.Team[3] = 4;
                 PlayerPrefs.SetInt("uL3", 1);
-                StartCoroutine_Auto(InitializeGame());
+                StartCoroutine(InitializeGame());
                 break;
             case 24:
-                StartCoroutine_Auto(Talk("Looks like you have a lot of gold!" + "\n" + "Go to the Guild to unlock a special" + "\n" + "unit."));
+                StartCoroutine(Talk("Looks like you have a lot of gold!" + "\n" + "Go to the Guild to unlock a special" + "\n" + "unit."));
                 break;
             case 25:
                 unlockScreen.active = false;
                 talk.active = false;
-                StartCoroutine_Auto(Win2());
+                StartCoroutine(Win2());
                 break;
         }
         cutscene++;
@@ -722,7 +722,7 @@ public class GameScript : MonoBehaviour
         int num = UnityEngine.Random.Range(0, 30);
         if (num == 0)
         {
-            StartCoroutine_Auto(SummonDragon());
+            StartCoroutine(SummonDragon());
         }
     }
 
@@ -1004,7 +1004,7 @@ public class GameScript : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("i4") > 0)
                 {
-                    StartCoroutine_Auto(SummonDragon());
+                    StartCoroutine(SummonDragon());
                     print("u had item");
                 }
                 else
@@ -1015,7 +1015,7 @@ public class GameScript : MonoBehaviour
             }
             SetCosts();
             SaveTeam();
-            StartCoroutine_Auto(UpdateHealthMana());
+            StartCoroutine(UpdateHealthMana());
             yield return new WaitForSeconds(0.5f);
             if (cutscene == 6)
             {
@@ -1190,7 +1190,7 @@ public class GameScript : MonoBehaviour
             {
                 PlayerPrefs.SetInt("i" + i, 0);
             }
-            StartCoroutine_Auto(Pause());
+            StartCoroutine(Pause());
         }
         if (Input.GetKeyDown(KeyCode.Alpha1))
         {
@@ -1278,7 +1278,7 @@ public class GameScript : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.BackQuote))
         {
-            StartCoroutine_Auto(Boost());
+            StartCoroutine(Boost());
         }
         if (Input.GetKeyDown(KeyCode.B))
         {
@@ -1331,7 +1331,7 @@ public class GameScript : MonoBehaviour
                 }
                 else if (name == "bPause")
                 {
-                    StartCoroutine_Auto(Pause());
+                    StartCoroutine(Pause());
                 }
                 else if (name == "unlockUnit")
                 {
@@ -1500,7 +1500,7 @@ public class GameScript : MonoBehaviour
                 else if (name == "gBack")
                 {
                     UnityEngine.Object.Destroy(gameObject.gameObject);
-                    StartCoroutine_Auto(Win2());
+                    StartCoroutine(Win2());
                 }
                 else if (name == "bShift")
                 {
@@ -1518,19 +1518,19 @@ public class GameScript : MonoBehaviour
                 else if (name == "propMana")
                 {
                     gameObject.animation.Play("mH");
-                    StartCoroutine_Auto(Boost());
+                    StartCoroutine(Boost());
                 }
                 else if (name == "bStart")
                 {
                     gameObject.animation.Play("bHh");
                     audio.PlayOneShot(select);
-                    StartCoroutine_Auto(InitializeGame());
+                    StartCoroutine(InitializeGame());
                 }
                 else if (name == "bUnits")
                 {
                     gameObject.animation.Play("bHh");
                     audio.PlayOneShot(select);
-                    StartCoroutine_Auto(TeamOrganize());
+                    StartCoroutine(TeamOrganize());
                 }
                 else if (name == "b0")
                 {
@@ -1701,24 +1701,24 @@ public class GameScript : MonoBehaviour
                 else if (name == "box0")
                 {
                     gameObject.animation.Play("bHitt");
-                    StartCoroutine_Auto(Replay());
+                    StartCoroutine(Replay());
                 }
                 else if (name == "box1")
                 {
                     gameObject.animation.Play("bHitt");
                     if (paused)
                     {
-                        StartCoroutine_Auto(Pause());
+                        StartCoroutine(Pause());
                     }
                     else
                     {
-                        StartCoroutine_Auto(Next());
+                        StartCoroutine(Next());
                     }
                 }
                 else if (name == "box2")
                 {
                     gameObject.animation.Play("bHitt");
-                    StartCoroutine_Auto(Menu());
+                    StartCoroutine(Menu());
                 }
             }
         }
@@ -1970,7 +1970,7 @@ public class GameScript : MonoBehaviour
             arrowHelp.transform.rotation = Quaternion.Euler(0f, 180f, 270f);
             txtInstruction.gameObject.transform.position = new Vector3(0f, -0.5f, 0f);
             txtInstruction.text = "Select a Lane!";
-            StartCoroutine_Auto(ContinueInstruction());
+            StartCoroutine(ContinueInstruction());
             cutscene = 7;
         }
         audio.PlayOneShot(select);
@@ -2085,12 +2085,12 @@ public class GameScript : MonoBehaviour
                 }
                 else
                 {
-                    StartCoroutine_Auto(Win2());
+                    StartCoroutine(Win2());
                 }
             }
             else
             {
-                StartCoroutine_Auto(Win2());
+                StartCoroutine(Win2());
             }
         }
         else if (MenuScript.curGameMode == 1)
@@ -2112,17 +2112,17 @@ public class GameScript : MonoBehaviour
                 }
                 else
                 {
-                    StartCoroutine_Auto(Win2());
+                    StartCoroutine(Win2());
                 }
             }
             else
             {
-                StartCoroutine_Auto(Win2());
+                StartCoroutine(Win2());
             }
         }
         else
         {
-            StartCoroutine_Auto(Win2());
+            StartCoroutine(Win2());
         }
     }
 
@@ -2152,11 +2152,11 @@ public class GameScript : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         if (MenuScript.curGameMode == 0)
         {
-            StartCoroutine_Auto(Write(txtLevelComplete, "Level " + MenuScript.curClassicLevel + " Complete!"));
+            StartCoroutine(Write(txtLevelComplete, "Level " + MenuScript.curClassicLevel + " Complete!"));
         }
         else if (MenuScript.curGameMode == 1)
         {
-            StartCoroutine_Auto(Write(txtLevelComplete, "Level " + MenuScript.curUWLevel + " Complete!"));
+            StartCoroutine(Write(txtLevelComplete, "Level " + MenuScript.curUWLevel + " Complete!"));
         }
         if (GetPercent() == 100f)
         {
@@ -2168,15 +2168,15 @@ public class GameScript : MonoBehaviour
             perf = 1f;
         }
         yield return new WaitForSeconds(0.2f);
-        StartCoroutine_Auto(Write(txt0, "Enemies defeated: " + enemiesDefeated));
+        StartCoroutine(Write(txt0, "Enemies defeated: " + enemiesDefeated));
         yield return new WaitForSeconds(0.2f);
-        StartCoroutine_Auto(Write(txt1, "Health Remaining: " + GetPercent().ToString("G7") + "%"));
+        StartCoroutine(Write(txt1, "Health Remaining: " + GetPercent().ToString("G7") + "%"));
         yield return new WaitForSeconds(0.2f);
-        StartCoroutine_Auto(Write(txt2, "Time: " + TimeScript.time + "s"));
+        StartCoroutine(Write(txt2, "Time: " + TimeScript.time + "s"));
         yield return new WaitForSeconds(0.2f);
-        StartCoroutine_Auto(Write(txt3, "Total EXP Gained: " + exp));
+        StartCoroutine(Write(txt3, "Total EXP Gained: " + exp));
         yield return new WaitForSeconds(0.2f);
-        StartCoroutine_Auto(Write(txt4, "Bonus Gold: " + GetBonusGold()));
+        StartCoroutine(Write(txt4, "Bonus Gold: " + GetBonusGold()));
         if (PlayerPrefs.GetInt("goldD") == 1)
         {
             txtDoubleGold.active = true;
@@ -2296,7 +2296,7 @@ public class GameScript : MonoBehaviour
         {
             while (!win)
             {
-                yield return StartCoroutine_Auto(Scan());
+                yield return StartCoroutine(Scan());
             }
             for (int i = 1; i < 7; i++)
             {
@@ -2307,15 +2307,15 @@ public class GameScript : MonoBehaviour
             yield return new WaitForSeconds(1f);
             if (cutscene == 7)
             {
-                StartCoroutine_Auto(UnlockUnitScreen(2));
+                StartCoroutine(UnlockUnitScreen(2));
             }
             else if (cutscene == 12)
             {
-                StartCoroutine_Auto(UnlockUnitScreen(3));
+                StartCoroutine(UnlockUnitScreen(3));
             }
             else if (cutscene == 18)
             {
-                StartCoroutine_Auto(UnlockUnitScreen(4));
+                StartCoroutine(UnlockUnitScreen(4));
             }
             else if (cutscene == 24)
             {
@@ -2346,11 +2346,11 @@ public class GameScript : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
             if (MenuScript.curGameMode == 0)
             {
-                StartCoroutine_Auto(Write(txtLevelComplete, "Level " + MenuScript.curClassicLevel + " Complete!"));
+                StartCoroutine(Write(txtLevelComplete, "Level " + MenuScript.curClassicLevel + " Complete!"));
             }
             else if (MenuScript.curGameMode == 1)
             {
-                StartCoroutine_Auto(Write(txtLevelComplete, "Level " + MenuScript.curUWLevel + " Complete!"));
+                StartCoroutine(Write(txtLevelComplete, "Level " + MenuScript.curUWLevel + " Complete!"));
             }
             if (GetPercent() == 100f)
             {
@@ -2362,15 +2362,15 @@ public class GameScript : MonoBehaviour
                 perf = 1f;
             }
             yield return new WaitForSeconds(0.2f);
-            StartCoroutine_Auto(Write(txt0, "Enemies defeated: " + enemiesDefeated));
+            StartCoroutine(Write(txt0, "Enemies defeated: " + enemiesDefeated));
             yield return new WaitForSeconds(0.2f);
-            StartCoroutine_Auto(Write(txt1, "Waves Survived " + SpawnScript.wave));
+            StartCoroutine(Write(txt1, "Waves Survived " + SpawnScript.wave));
             yield return new WaitForSeconds(0.2f);
-            StartCoroutine_Auto(Write(txt2, "Time: " + TimeScript.time + "s"));
+            StartCoroutine(Write(txt2, "Time: " + TimeScript.time + "s"));
             yield return new WaitForSeconds(0.2f);
-            StartCoroutine_Auto(Write(txt3, "Total EXP Gained: " + exp));
+            StartCoroutine(Write(txt3, "Total EXP Gained: " + exp));
             yield return new WaitForSeconds(0.2f);
-            StartCoroutine_Auto(Write(txt4, "Bonus Gold: " + GetBonusGold()));
+            StartCoroutine(Write(txt4, "Bonus Gold: " + GetBonusGold()));
             yield return new WaitForSeconds(0.2f);
             AddCoins();
             yield return new WaitForSeconds(0.2f);
@@ -2586,7 +2586,7 @@ public class GameScript : MonoBehaviour
         }
         else
         {
-            StartCoroutine_Auto(Win());
+            StartCoroutine(Win());
         }
     }
 
@@ -2619,7 +2619,7 @@ public class GameScript : MonoBehaviour
                 spawner.active = false;
                 nuke.active = true;
                 yield return new WaitForSeconds(0.2f);
-                StartCoroutine_Auto(Win());
+                StartCoroutine(Win());
             }
             else
             {

@@ -59,7 +59,7 @@ public class UnitScript : UnityEngine.MonoBehaviour {
 		if (!fighting) {
 			t.Translate(UnityEngine.Vector3.left * -speed * UnityEngine.Time.deltaTime);
 		} else {
-			StartCoroutine_Auto(Fight());
+			StartCoroutine(Fight());
 		}
 	}
 	
@@ -86,7 +86,7 @@ public class UnitScript : UnityEngine.MonoBehaviour {
 					}
 				}
 				UnityEngine.Object.Instantiate(attackObj, hit.transform.position, UnityEngine.Quaternion.Euler(0, 180, 180));
-				StartCoroutine_Auto(KnockBack(hit.transform));
+				StartCoroutine(KnockBack(hit.transform));
 				((UnityEngine.Component)hit.transform).gameObject.SendMessage("TakeDamage", atk);
 			} else {
 				fighting = false;
