@@ -449,35 +449,35 @@ public class GameScript : MonoBehaviour
             enemyProjectile = (int)(MenuScript.curClassicLevel * 4 * 1.5f);
             SetEnemyHP();
             GenerateChests();
-            int num = 0;
+            int tiers = 0;
             print("CURGAMEMODE : " + MenuScript.curGameMode);
             switch (MenuScript.curGameMode)
             {
                 case 0:
                     GenerateLevel(0, MenuScript.curClassicLevel);
-                    num = 0;
+                    tiers = 0;
                     for (int j = 0; j < MenuScript.curClassicLevel; j++)
                     {
                         if (j % 10 == 0)
                         {
-                            num++;
+                            tiers++;
                         }
                     }
-                    eLevel = 1 + num;
+                    eLevel = 1 + tiers;
                     txtLevel.text = "Level: " + MenuScript.curClassicLevel;
                     txtEnemyHP.text = "" + enemyHP;
                     break;
                 case 1:
                     GenerateLevel(1, MenuScript.curUWLevel);
-                    num = 0;
+                    tiers = 0;
                     for (int i = 0; i < MenuScript.curUWLevel; i++)
                     {
                         if (i % 5 == 0)
                         {
-                            num++;
+                            tiers++;
                         }
                     }
-                    eLevel = 1 + num * 5;
+                    eLevel = 1 + tiers * 5;
                     txtLevel.text = "Level: " + MenuScript.curUWLevel;
                     txtEnemyHP.text = "" + enemyHP;
                     break;
@@ -512,18 +512,18 @@ public class GameScript : MonoBehaviour
 
     public virtual void OutPutStats()
     {
-        int num = 12;
-        int num2 = 50;
-        int num3 = 0;
+        int atk = 12;
+        int hp = 50;
+        int ratio = 0;
         for (int i = 1; i < 100; i++)
         {
-            num = 12;
-            num2 = 50;
-            num3 = 0;
-            num = (int)(num * (i * 1.5f));
-            num2 = (int)(num2 * (i * 1.5f));
-            num3 = num2 / num;
-            print("Level " + (i + 1) + " HP:" + num2 + " ATK:" + num + "RATIO: " + num3);
+            atk = 12;
+            hp = 50;
+            ratio = 0;
+            atk = (int)(atk * (i * 1.5f));
+            hp = (int)(hp * (i * 1.5f));
+            ratio = hp / atk;
+            print("Level " + (i + 1) + " HP:" + hp + " ATK:" + atk + "RATIO: " + ratio);
         }
     }
 
@@ -549,10 +549,10 @@ public class GameScript : MonoBehaviour
 
     public virtual void RingGenerate()
     {
-        int num = UnityEngine.Random.Range(0, 7);
-        if (PlayerPrefs.GetInt("r" + num) == 0)
+        int newRing = UnityEngine.Random.Range(0, 7);
+        if (PlayerPrefs.GetInt("r" + newRing) == 0)
         {
-            ring = num;
+            ring = newRing;
         }
         else
         {
@@ -578,13 +578,13 @@ public class GameScript : MonoBehaviour
 
     public virtual void SetLevelCap()
     {
-        int num = 250;
-        int num2 = 0;
-        for (num2 = 1; num2 < MenuScript.playerLevel; num2++)
+        int cap = 250;
+        int i = 0;
+        for (i = 1; i < MenuScript.playerLevel; i++)
         {
-            num = (int)(num * 1.5f);
+            cap = (int)(cap * 1.5f);
         }
-        levelCap = num;
+        levelCap = cap;
         print("Current Level: " + MenuScript.playerLevel + " Current levelCap: " + levelCap);
     }
 
@@ -719,8 +719,8 @@ public class GameScript : MonoBehaviour
 
     public virtual void DragonChance()
     {
-        int num = UnityEngine.Random.Range(0, 30);
-        if (num == 0)
+        int roll = UnityEngine.Random.Range(0, 30);
+        if (roll == 0)
         {
             StartCoroutine(SummonDragon());
         }
@@ -728,8 +728,8 @@ public class GameScript : MonoBehaviour
 
     public virtual IEnumerator SummonDragon()
     {
-        int num = UnityEngine.Random.Range(20, 80);
-        yield return new WaitForSeconds(num);
+        int delay = UnityEngine.Random.Range(20, 80);
+        yield return new WaitForSeconds(delay);
         dragonShadow.active = true;
     }
 
@@ -802,11 +802,11 @@ public class GameScript : MonoBehaviour
 
     public virtual void GenerateChests()
     {
-        int num = UnityEngine.Random.Range(0, 2);
-        if (num == 0)
+        int roll = UnityEngine.Random.Range(0, 2);
+        if (roll == 0)
         {
-            int num2 = UnityEngine.Random.Range(1, 4);
-            for (int i = 0; i < num2; i++)
+            int count = UnityEngine.Random.Range(1, 4);
+            for (int i = 0; i < count; i++)
             {
                 UnityEngine.Object.Instantiate(chest, ChestPos(i), Quaternion.Euler(0f, 0f, 0f));
             }
@@ -815,20 +815,20 @@ public class GameScript : MonoBehaviour
 
     public virtual Vector3 ChestPos(int a)
     {
-        int num = UnityEngine.Random.Range(-1, 2);
+        int lane = UnityEngine.Random.Range(-1, 2);
         if (a == 0)
         {
-            return new Vector3(0f, (float)num * 2f, (float)num * 2f);
+            return new Vector3(0f, lane * 2f, lane * 2f);
         }
         if (a == 1)
         {
-            return new Vector3(2f, (float)num * 2f, (float)num * 2f);
+            return new Vector3(2f, lane * 2f, lane * 2f);
         }
         if (a == 2)
         {
-            return new Vector3(4f, (float)num * 2f, (float)num * 2f);
+            return new Vector3(4f, lane * 2f, lane * 2f);
         }
-        return new Vector3(6f, (float)num * 2f, (float)num * 2f);
+        return new Vector3(6f, lane * 2f, lane * 2f);
     }
 
     public virtual void GenerateLevel(int mode, int level)
@@ -874,48 +874,48 @@ public class GameScript : MonoBehaviour
 
     public virtual void RandomizeLevel()
     {
-        int num = UnityEngine.Random.Range(0, 100);
-        if (num < 17)
+        int roll = UnityEngine.Random.Range(0, 100);
+        if (roll < 17)
         {
             UnityEngine.Object.Instantiate(Resources.Load("BG/bg0"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             environment = 0;
             return;
         }
-        if (num < 33)
+        if (roll < 33)
         {
             environment = 1;
             UnityEngine.Object.Instantiate(Resources.Load("BG/bg1"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             return;
         }
-        if (num < 49)
+        if (roll < 49)
         {
             environment = 2;
             UnityEngine.Object.Instantiate(Resources.Load("BG/bg2"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             return;
         }
-        if (num < 65)
+        if (roll < 65)
         {
             environment = 3;
             UnityEngine.Object.Instantiate(Resources.Load("BG/bg3"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             return;
         }
-        if (num < 82)
+        if (roll < 82)
         {
             environment = 9;
             UnityEngine.Object.Instantiate(Resources.Load("BG/bg9"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             return;
         }
-        int num2 = UnityEngine.Random.Range(0, 3);
+        int cave = UnityEngine.Random.Range(0, 3);
         environment = 4;
-        if (num2 == 0)
+        if (cave == 0)
         {
             UnityEngine.Object.Instantiate(Resources.Load("BG/bg4"), new Vector3(0f, 0f, 0f), Quaternion.identity);
         }
-        else if (num2 == 1)
+        else if (cave == 1)
         {
             UnityEngine.Object.Instantiate(Resources.Load("BG/bg5"), new Vector3(0f, 0f, 0f), Quaternion.identity);
         }
-        else if (num2 == 2)
+        else if (cave == 2)
         {
             UnityEngine.Object.Instantiate(Resources.Load("BG/bg6"), new Vector3(0f, 0f, 0f), Quaternion.identity);
         }
@@ -1072,23 +1072,23 @@ public class GameScript : MonoBehaviour
 
     public virtual void SetCosts()
     {
-        int num = 0;
-        int num2 = 0;
-        for (num = 0; num < 8; num++)
+        int i = 0;
+        int unit = 0;
+        for (i = 0; i < 8; i++)
         {
-            num2 = MenuScript.Team[num];
-            if (num2 != 0)
+            unit = MenuScript.Team[i];
+            if (unit != 0)
             {
-                unitCost[num].text = string.Empty;
-                unitCost[num].text = "" + GetUnitCost(num2);
+                unitCost[i].text = string.Empty;
+                unitCost[i].text = "" + GetUnitCost(unit);
             }
             else
             {
-                unitCost[num].text = string.Empty;
+                unitCost[i].text = string.Empty;
             }
-            if (num > 3)
+            if (i > 3)
             {
-                unitCost[num].gameObject.active = false;
+                unitCost[i].gameObject.active = false;
             }
         }
     }
@@ -1162,11 +1162,11 @@ public class GameScript : MonoBehaviour
 
     public virtual void CheckTeam()
     {
-        int num = 0;
+        int i = 0;
         numTeam = 0;
-        for (num = 0; num < 8; num++)
+        for (i = 0; i < 8; i++)
         {
-            if (PlayerPrefs.GetInt("t" + num) > 0)
+            if (PlayerPrefs.GetInt("t" + i) > 0)
             {
                 numTeam++;
             }
@@ -1727,16 +1727,16 @@ public class GameScript : MonoBehaviour
     public virtual void BuildEngineer(GameObject g)
     {
         UnityEngine.Object.Instantiate(Resources.Load("P1"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
-        GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U17"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
-        gameObject.name = "U17";
+        GameObject engineer = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U17"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
+        engineer.name = "U17";
         UnityEngine.Object.Destroy(g.gameObject);
     }
 
     public virtual void BuildTurret(GameObject g)
     {
         UnityEngine.Object.Instantiate(Resources.Load("P1"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
-        GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/UT"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
-        gameObject.name = "UT";
+        GameObject turret = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/UT"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
+        turret.name = "UT";
         UnityEngine.Object.Destroy(g.gameObject);
     }
 
@@ -1824,11 +1824,11 @@ public class GameScript : MonoBehaviour
         {
             audio.PlayOneShot(shift);
             bb[a].active = true;
-            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("T/t" + (a + 1)), GetTeamPos(numTeam), Quaternion.Euler(0f, 180f, 180f));
-            gameObject.name = "t" + numTeam;
-            gameObject.transform.parent = teamOrganize.transform;
+            GameObject teamIcon = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("T/t" + (a + 1)), GetTeamPos(numTeam), Quaternion.Euler(0f, 180f, 180f));
+            teamIcon.name = "t" + numTeam;
+            teamIcon.transform.parent = teamOrganize.transform;
             MenuScript.Team[numTeam] = a + 1;
-            teamIcons[numTeam] = gameObject;
+            teamIcons[numTeam] = teamIcon;
             numTeam++;
             PrintTeam();
         }
@@ -1838,19 +1838,19 @@ public class GameScript : MonoBehaviour
     {
         audio.PlayOneShot(shift);
         bb[MenuScript.Team[a] - 1].active = false;
-        int num = a;
-        if (num != numTeam - 1)
+        int slot = a;
+        if (slot != numTeam - 1)
         {
-            while (num < 7)
+            while (slot < 7)
             {
-                if (teamIcons[num + 1] != null)
+                if (teamIcons[slot + 1] != null)
                 {
-                    teamIcons[num + 1].transform.position = GetTeamPos(num);
-                    teamIcons[num + 1].name = "t" + num;
-                    teamIcons[num] = teamIcons[num + 1];
-                    MenuScript.Team[num] = MenuScript.Team[num + 1];
+                    teamIcons[slot + 1].transform.position = GetTeamPos(slot);
+                    teamIcons[slot + 1].name = "t" + slot;
+                    teamIcons[slot] = teamIcons[slot + 1];
+                    MenuScript.Team[slot] = MenuScript.Team[slot + 1];
                 }
-                num++;
+                slot++;
             }
         }
         numTeam--;
@@ -1882,19 +1882,19 @@ public class GameScript : MonoBehaviour
             if (MenuScript.Team[i] > 0)
             {
                 numTeam++;
-                GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("T/t" + MenuScript.Team[i]), GetTeamPos(i), Quaternion.Euler(0f, 180f, 180f));
-                gameObject.name = "t" + i;
+                GameObject teamIcon = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("T/t" + MenuScript.Team[i]), GetTeamPos(i), Quaternion.Euler(0f, 180f, 180f));
+                teamIcon.name = "t" + i;
                 bb[MenuScript.Team[i] - 1].active = true;
-                gameObject.transform.parent = teamOrganize.transform;
-                teamIcons[i] = gameObject;
+                teamIcon.transform.parent = teamOrganize.transform;
+                teamIcons[i] = teamIcon;
             }
         }
     }
 
     public virtual Vector3 GetTeamPos(int a)
     {
-        float num = a * 1.76f;
-        return new Vector3(-6.2f + num, 1.55f, -10f);
+        float offset = a * 1.76f;
+        return new Vector3(-6.2f + offset, 1.55f, -10f);
     }
 
     public virtual void Shift()
@@ -1920,19 +1920,19 @@ public class GameScript : MonoBehaviour
 
     public virtual void SetIcons()
     {
-        int num = 0;
-        int num2 = curBar * 4;
-        for (num = 0; num < 8; num++)
+        int i = 0;
+        int first = curBar * 4;
+        for (i = 0; i < 8; i++)
         {
-            if (num >= num2 && num < num2 + 4)
+            if (i >= first && i < first + 4)
             {
-                icon[num].active = true;
-                icon[num].SetActiveRecursively(true);
+                icon[i].active = true;
+                icon[i].SetActiveRecursively(true);
             }
             else
             {
-                icon[num].active = false;
-                icon[num].SetActiveRecursively(false);
+                icon[i].active = false;
+                icon[i].SetActiveRecursively(false);
             }
         }
     }
@@ -2004,20 +2004,20 @@ public class GameScript : MonoBehaviour
                 {
                     case 0:
                         {
-                            GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, 2f, 2f), Quaternion.Euler(0f, 180f, 180f));
-                            gameObject3.name = "U" + curUnit;
+                            GameObject unit = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, 2f, 2f), Quaternion.Euler(0f, 180f, 180f));
+                            unit.name = "U" + curUnit;
                             break;
                         }
                     case 1:
                         {
-                            GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, 0f, 0f), Quaternion.Euler(0f, 180f, 180f));
-                            gameObject2.name = "U" + curUnit;
+                            GameObject unit = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, 0f, 0f), Quaternion.Euler(0f, 180f, 180f));
+                            unit.name = "U" + curUnit;
                             break;
                         }
                     default:
                         {
-                            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, -2f, -2f), Quaternion.Euler(0f, 180f, 180f));
-                            gameObject.name = "U" + curUnit;
+                            GameObject unit = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, -2f, -2f), Quaternion.Euler(0f, 180f, 180f));
+                            unit.name = "U" + curUnit;
                             break;
                         }
                 }
@@ -2028,20 +2028,20 @@ public class GameScript : MonoBehaviour
                 {
                     case 0:
                         {
-                            GameObject gameObject4 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, 2f, 2f), Quaternion.Euler(0f, 180f, 180f));
-                            gameObject4.name = "U" + curUnit;
+                            GameObject unit = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, 2f, 2f), Quaternion.Euler(0f, 180f, 180f));
+                            unit.name = "U" + curUnit;
                             break;
                         }
                     case 1:
                         {
-                            GameObject gameObject5 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, 0f, 0f), Quaternion.Euler(0f, 180f, 180f));
-                            gameObject5.name = "U" + curUnit;
+                            GameObject unit = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, 0f, 0f), Quaternion.Euler(0f, 180f, 180f));
+                            unit.name = "U" + curUnit;
                             break;
                         }
                     default:
                         {
-                            GameObject gameObject6 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, -2f, -2f), Quaternion.Euler(0f, 180f, 180f));
-                            gameObject6.name = "U" + curUnit;
+                            GameObject unit = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, -2f, -2f), Quaternion.Euler(0f, 180f, 180f));
+                            unit.name = "U" + curUnit;
                             break;
                         }
                 }
@@ -2064,7 +2064,6 @@ public class GameScript : MonoBehaviour
 
     public virtual void GemCheck()
     {
-        bool flag = true;
         if (MenuScript.curGameMode == 0)
         {
             if (MenuScript.curClassicLevel == PlayerPrefs.GetInt("hCL"))
@@ -2073,7 +2072,7 @@ public class GameScript : MonoBehaviour
                 {
                     audio.PlayOneShot((AudioClip)Resources.Load("A/GEM"));
                     gBack.active = true;
-                    if (MenuScript.gemDoubler == flag)
+                    if (MenuScript.gemDoubler)
                     {
                         PlayerPrefs.SetInt("gem", PlayerPrefs.GetInt("gem") + 2);
                         txtGemDoubler.active = true;
@@ -2101,7 +2100,7 @@ public class GameScript : MonoBehaviour
                 {
                     audio.PlayOneShot((AudioClip)Resources.Load("A/GEM"));
                     gBack.active = true;
-                    if (MenuScript.gemDoubler == flag)
+                    if (MenuScript.gemDoubler)
                     {
                         PlayerPrefs.SetInt("gem", PlayerPrefs.GetInt("gem") + 2);
                     }
@@ -2386,32 +2385,32 @@ public class GameScript : MonoBehaviour
     {
         propCoins.active = true;
         propCoins.SetActiveRecursively(true);
-        int num = CoinManager.coins + GetBonusGold();
-        PlayerPrefs.SetInt("c", num);
-        PlayerPrefs.SetInt("gE", num);
-        txtGold.text = "" + num;
+        int gold = CoinManager.coins + GetBonusGold();
+        PlayerPrefs.SetInt("c", gold);
+        PlayerPrefs.SetInt("gE", gold);
+        txtGold.text = "" + gold;
     }
 
     public virtual int GetBonusGold()
     {
-        int num = 0;
+        int levelGold = 0;
         if (MenuScript.curGameMode == 0)
         {
-            num = (MenuScript.curClassicLevel + 1) * 10;
+            levelGold = (MenuScript.curClassicLevel + 1) * 10;
         }
         else if (MenuScript.curGameMode == 1)
         {
-            num = (MenuScript.curUWLevel + 1) * 10;
+            levelGold = (MenuScript.curUWLevel + 1) * 10;
         }
-        int num2 = (int)(10f - GetPercent() * 0.1f);
-        int num3 = (int)(enemiesDefeated * 1.5f);
+        int healthLost = (int)(10f - GetPercent() * 0.1f);
+        int defeatBonus = (int)(enemiesDefeated * 1.5f);
         if (PlayerPrefs.GetInt("r0") == 1)
         {
-            num = (int)(num * 1.2f);
+            levelGold = (int)(levelGold * 1.2f);
         }
-        int num4 = (int)((num - num2 + num3) * perf);
-        num4 = (int)(num4 * 0.5f);
-        return num4;
+        int bonus = (int)((levelGold - healthLost + defeatBonus) * perf);
+        bonus = (int)(bonus * 0.5f);
+        return bonus;
     }
 
     public virtual float GetPercent()
