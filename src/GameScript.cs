@@ -175,9 +175,9 @@ public class GameScript : MonoBehaviour
 
     public GameObject txtCant;
 
-    private bool check1;
+    private bool fasterAt75;
 
-    private bool check2;
+    private bool fasterAt25;
 
     [NonSerialized]
     public static int wizardProjectile;
@@ -300,9 +300,9 @@ public class GameScript : MonoBehaviour
 
     private bool won;
 
-    private bool s;
+    private bool leaving;
 
-    private bool poo;
+    private bool lost;
 
     private bool paused;
 
@@ -2469,13 +2469,13 @@ public class GameScript : MonoBehaviour
         Camera.main.animation.Play();
         propHeart.animation.Play();
         health -= dmg;
-        if (!(health > 0f))
+        if (health <= 0f)
         {
             txtHealth.text = "0";
-            if (!poo)
+            if (!lost)
             {
                 Lose();
-                poo = true;
+                lost = true;
             }
         }
         else
@@ -2487,9 +2487,9 @@ public class GameScript : MonoBehaviour
     public virtual IEnumerator Replay()
     {
         Time.timeScale = 1f;
-        if (!s)
+        if (!leaving)
         {
-            s = true;
+            leaving = true;
             yield return new WaitForSeconds(0.2f);
             load.active = true;
             for (int i = 1; i < 7; i++)
@@ -2513,9 +2513,9 @@ public class GameScript : MonoBehaviour
 
     public virtual IEnumerator Next()
     {
-        if (!s)
+        if (!leaving)
         {
-            s = true;
+            leaving = true;
             NextLevel();
             yield return new WaitForSeconds(0.2f);
             load.active = true;
@@ -2545,9 +2545,9 @@ public class GameScript : MonoBehaviour
     public virtual IEnumerator Menu()
     {
         Time.timeScale = 1f;
-        if (!s)
+        if (!leaving)
         {
-            s = true;
+            leaving = true;
             for (int i = 1; i < 7; i++)
             {
                 PlayerPrefs.SetInt("i" + i, 0);
@@ -2601,15 +2601,15 @@ public class GameScript : MonoBehaviour
                 dmgCount = 0;
             }
             enemyHP -= a;
-            if (enemyHP < 75 && !check1)
+            if (enemyHP < 75 && !fasterAt75)
             {
                 SpawnScript.w -= 0.05f;
-                check1 = true;
+                fasterAt75 = true;
             }
-            if (enemyHP < 25 && !check2)
+            if (enemyHP < 25 && !fasterAt25)
             {
                 SpawnScript.w -= 0.1f;
-                check2 = true;
+                fasterAt25 = true;
             }
             if (enemyHP <= 0)
             {
