@@ -1,32 +1,32 @@
-using System;
+using UnityEngine;
 [ System.Serializable]
-public class DragonScript : UnityEngine.MonoBehaviour {
-	public UnityEngine.AudioClip land;
-	public UnityEngine.GameObject dragonBreath;
-	public UnityEngine.GameObject @base;
-	private UnityEngine.Transform t;
+public class DragonScript : MonoBehaviour {
+	public AudioClip land;
+	public GameObject dragonBreath;
+	public GameObject @base;
+	private Transform t;
 	private float speed = 2;
-	private UnityEngine.Ray ray;
-	private UnityEngine.RaycastHit hit;
+	private Ray ray;
+	private RaycastHit hit;
 	private bool fighting = false;
 	private bool attacking = false;
 	private float w = 1;
 	private int health = 1000;
-	private UnityEngine.LayerMask layerMask = (UnityEngine.LayerMask)512;
-	public UnityEngine.GameObject pop;
+	private LayerMask layerMask = 512;
+	public GameObject pop;
 	private bool initialized = false;
 	private bool standing = true;
-	private UnityEngine.GameObject gotT;
+	private GameObject gotT;
 	public virtual  System.Collections.IEnumerator Start() {
-		gotT = UnityEngine.GameObject.Find("Main Camera/a");
+		gotT = GameObject.Find("Main Camera/a");
 		t = transform;
-		int bonus = UnityEngine.Random.Range(-1, 3 + 1);
-		speed = speed + (bonus * 0.2F);
-		yield return new UnityEngine.WaitForSeconds(0.5F);
+		int bonus = Random.Range(-1, 4);
+		speed += bonus * 0.2F;
+		yield return new WaitForSeconds(0.5F);
 		audio.PlayOneShot(land);
-		yield return new UnityEngine.WaitForSeconds(0.5F);
+		yield return new WaitForSeconds(0.5F);
 		standing = false;
-		yield return new UnityEngine.WaitForSeconds(3.5F);
+		yield return new WaitForSeconds(3.5F);
 		initialized = true;
 	}
 	
@@ -46,34 +46,34 @@ public class DragonScript : UnityEngine.MonoBehaviour {
 	public virtual  System.Collections.IEnumerator Fight() {
 		if (!attacking) {
 			attacking = true;
-			if (UnityEngine.Physics.Raycast(transform.position, UnityEngine.Vector3.left, out hit, 4, layerMask)) {
-				int action = UnityEngine.Random.Range(0, 2 + 1);
+			if (Physics.Raycast(transform.position, Vector3.left, out hit, 4, layerMask)) {
+				int action = Random.Range(0, 3);
 				if (action == 0) {
-					if (UnityEngine.Physics.Raycast(transform.position, UnityEngine.Vector3.left, out hit, 10, layerMask)) {
+					if (Physics.Raycast(transform.position, Vector3.left, out hit, 10, layerMask)) {
 						fighting = true;
 						@base.animation.CrossFade("a2");
-						yield return new UnityEngine.WaitForSeconds(0.1F);
+						yield return new WaitForSeconds(0.1F);
 						int i = 0;
 						while (i < 5) {
-							UnityEngine.Object.Instantiate(dragonBreath, new UnityEngine.Vector3(1.3F, -0.1F, 0), UnityEngine.Quaternion.Euler(0, 180, 180));
-							yield return new UnityEngine.WaitForSeconds(0.2F);
+							Object.Instantiate(dragonBreath, new Vector3(1.3F, -0.1F, 0), Quaternion.Euler(0, 180, 180));
+							yield return new WaitForSeconds(0.2F);
 							i++;
 						}
 					}
 				} else {
 					fighting = true;
-					((UnityEngine.Component)hit.transform).gameObject.SendMessage("TakeDamage", 1);
+					hit.transform.gameObject.SendMessage("TakeDamage", 1);
 					@base.animation.CrossFade("a");
 				}
 			} else {
-				if (UnityEngine.Physics.Raycast(transform.position, UnityEngine.Vector3.left, out hit, 10, layerMask)) {
+				if (Physics.Raycast(transform.position, Vector3.left, out hit, 10, layerMask)) {
 					fighting = true;
 					@base.animation.CrossFade("a2");
-					yield return new UnityEngine.WaitForSeconds(0.1F);
+					yield return new WaitForSeconds(0.1F);
 					int i = 0;
 					while (i < 5) {
-						UnityEngine.Object.Instantiate(dragonBreath, new UnityEngine.Vector3(1.3F, -0.1F, 0), UnityEngine.Quaternion.Euler(0, 180, 180));
-						yield return new UnityEngine.WaitForSeconds(0.2F);
+						Object.Instantiate(dragonBreath, new Vector3(1.3F, -0.1F, 0), Quaternion.Euler(0, 180, 180));
+						yield return new WaitForSeconds(0.2F);
 						i++;
 					}
 				} else {
@@ -81,20 +81,20 @@ public class DragonScript : UnityEngine.MonoBehaviour {
 					@base.animation.CrossFade("s");
 				}
 			}
-			yield return new UnityEngine.WaitForSeconds(0.3F);
+			yield return new WaitForSeconds(0.3F);
 			attacking = false;
 		}
 	}
 	
 	
-	public virtual  void OnTriggerEnter(UnityEngine.Collider c) {
+	public virtual  void OnTriggerEnter(Collider c) {
 		if (!initialized) {
 			return ;
 		}
-		if (((UnityEngine.Component)c).gameObject.layer == 9) {
+		if (c.gameObject.layer == 9) {
 			fighting = true;
 		} else {
-			if (((UnityEngine.Component)c).gameObject.layer == 12) {
+			if (c.gameObject.layer == 12) {
 				health--;
 				fighting = true;
 			}
@@ -106,33 +106,33 @@ public class DragonScript : UnityEngine.MonoBehaviour {
 		health -= damage;
 		if (health < 1) {
 			for (int i = 0; i < 1; i++) {
-				UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("C"), t.position, UnityEngine.Quaternion.Euler(0, 180, 180));
+				Object.Instantiate(Resources.Load("C"), t.position, Quaternion.Euler(0, 180, 180));
 			}
-			UnityEngine.Object.Instantiate(pop, t.position, UnityEngine.Quaternion.Euler(0, 180, 180));
+			Object.Instantiate(pop, t.position, Quaternion.Euler(0, 180, 180));
 			GameScript.enemiesDefeated++;
-			UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("E100"), t.position, UnityEngine.Quaternion.Euler(0, 180, 180));
+			Object.Instantiate(Resources.Load("E100"), t.position, Quaternion.Euler(0, 180, 180));
 			GameScript.exp += 100;
-			int tomeTotal = UnityEngine.PlayerPrefs.GetInt("s4");
-			if (tomeTotal >= 1 && UnityEngine.PlayerPrefs.GetInt("drag1") == 0) {
+			int dragonsDefeated = PlayerPrefs.GetInt("s4");
+			if (dragonsDefeated >= 1 && PlayerPrefs.GetInt("drag1") == 0) {
 				gotT.active = true;
-				UnityEngine.PlayerPrefs.SetInt("drag1", 1);
+				PlayerPrefs.SetInt("drag1", 1);
 			} else {
-				if (tomeTotal >= 10 && UnityEngine.PlayerPrefs.GetInt("drag2") == 0) {
+				if (dragonsDefeated >= 10 && PlayerPrefs.GetInt("drag2") == 0) {
 					gotT.active = true;
-					UnityEngine.PlayerPrefs.SetInt("drag2", 1);
+					PlayerPrefs.SetInt("drag2", 1);
 				} else {
-					if (tomeTotal >= 50 && UnityEngine.PlayerPrefs.GetInt("drag3") == 0) {
+					if (dragonsDefeated >= 50 && PlayerPrefs.GetInt("drag3") == 0) {
 						gotT.active = true;
-						UnityEngine.PlayerPrefs.SetInt("drag3", 1);
+						PlayerPrefs.SetInt("drag3", 1);
 					} else {
-						if (tomeTotal >= 100 && UnityEngine.PlayerPrefs.GetInt("drag4") == 0) {
+						if (dragonsDefeated >= 100 && PlayerPrefs.GetInt("drag4") == 0) {
 							gotT.active = true;
-							UnityEngine.PlayerPrefs.SetInt("drag4", 1);
+							PlayerPrefs.SetInt("drag4", 1);
 						}
 					}
 				}
 			}
-			UnityEngine.Object.Destroy(gameObject);
+			Object.Destroy(gameObject);
 		}
 	}
 	

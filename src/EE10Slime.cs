@@ -1,4 +1,3 @@
-using System;
 [ System.Serializable]
 public class EE10Slime : EnemyScript {
 	public virtual  void Awake() {

@@ -1,4 +1,4 @@
-using System;
+using UnityEngine;
 [ System.Serializable]
 public class EE14Witch : EnemyScript {
 	private bool shifting = false;
@@ -17,64 +17,64 @@ public class EE14Witch : EnemyScript {
 		if (!isShift) {
 			StartCoroutine(Shift());
 		}
-		t.Translate(UnityEngine.Vector3.left * 1 * UnityEngine.Time.deltaTime);
+		t.Translate(Vector3.left * 1 * Time.deltaTime);
 	}
 	
 	
 	public virtual  System.Collections.IEnumerator Shift() {
 		shifting = true;
 		isShift = true;
-		int step = ((int)(t.position.y));
-		if (step == 2) {
+		int row = (int)t.position.y;
+		if (row == 2) {
 			while (t.position.y > 0) {
-				UnityEngine.Vector3 down = t.position;
+				Vector3 down = t.position;
 				down.y = t.position.y - 0.05F;
 				down.z = t.position.z - 0.05F;
 				t.position = down;
-				yield return new UnityEngine.WaitForSeconds(0.01F);
+				yield return new WaitForSeconds(0.01F);
 			}
 			SetLane(0);
 		} else {
-			if (step == 0) {
-				int direction = UnityEngine.Random.Range(0, 2);
+			if (row == 0) {
+				int direction = Random.Range(0, 2);
 				if (direction == 0) {
 					while (t.position.y < 2) {
-						UnityEngine.Vector3 up = t.position;
+						Vector3 up = t.position;
 						up.y = t.position.y + 0.05F;
 						up.z = t.position.z + 0.05F;
 						t.position = up;
-						yield return new UnityEngine.WaitForSeconds(0.01F);
+						yield return new WaitForSeconds(0.01F);
 					}
 					SetLane(2);
 				} else {
 					while (t.position.y > -2) {
-						UnityEngine.Vector3 down = t.position;
+						Vector3 down = t.position;
 						down.y = t.position.y - 0.05F;
 						down.z = t.position.z - 0.05F;
 						t.position = down;
-						yield return new UnityEngine.WaitForSeconds(0.01F);
+						yield return new WaitForSeconds(0.01F);
 					}
 					SetLane(-2);
 				}
 			} else {
 				while (t.position.y < 0) {
-					UnityEngine.Vector3 up = t.position;
+					Vector3 up = t.position;
 					up.y = t.position.y + 0.05F;
 					up.z = t.position.z + 0.05F;
 					t.position = up;
-					yield return new UnityEngine.WaitForSeconds(0.01F);
+					yield return new WaitForSeconds(0.01F);
 				}
 				SetLane(0);
 			}
 		}
 		shifting = false;
-		yield return new UnityEngine.WaitForSeconds(1.5F);
+		yield return new WaitForSeconds(1.5F);
 		isShift = false;
 	}
 	
 	
 	private void SetLane(float lane) {
-		UnityEngine.Vector3 p = t.position;
+		Vector3 p = t.position;
 		p.y = lane;
 		t.position = p;
 		p = t.position;

@@ -1,7 +1,7 @@
-using System;
+using UnityEngine;
 
 [ System.Serializable]
-public class UnitScript : UnityEngine.MonoBehaviour {
+public class UnitScript : MonoBehaviour {
 	private int maxhp;
 	private int hp;
 	private int atk;
@@ -9,20 +9,20 @@ public class UnitScript : UnityEngine.MonoBehaviour {
 	public float speed;
 	private int level;
 	private float knockback = 0F;
-	public UnityEngine.Transform t;
-	private UnityEngine.Ray ray;
-	private UnityEngine.RaycastHit hit;
+	public Transform t;
+	private Ray ray;
+	private RaycastHit hit;
 	private bool attacking = false;
 	private bool fighting = false;
-	private UnityEngine.LayerMask layerMask = (UnityEngine.LayerMask)1024;
-	public UnityEngine.GameObject @base;
-	public UnityEngine.GameObject attackObj;
+	private LayerMask layerMask = 1024;
+	public GameObject @base;
+	public GameObject attackObj;
 	public bool berserker;
 	public bool engineer;
 	public bool paladin;
 	public bool bard;
 	public bool champion;
-	public UnityEngine.AudioClip attackAudio;
+	public AudioClip attackAudio;
 	public virtual  void Awake() {
 	}
 	
@@ -44,20 +44,20 @@ public class UnitScript : UnityEngine.MonoBehaviour {
 	public virtual  void Start() {
 		t = transform;
 		if (level > 1) {
-			maxhp = (int)((maxhp * ((level - 1) * 1.2F)));
-			atk = (int)((atk * ((level - 1) * 1.2F)));
+			maxhp = (int)(maxhp * ((level - 1) * 1.2F));
+			atk = (int)(atk * ((level - 1) * 1.2F));
 		}
-		int a = UnityEngine.Random.Range(-2, 2 + 1);
-		speed = speed + (a * 0.1F);
-		speed = speed + GameScript.speedBonus;
+		int bonus = Random.Range(-2, 3);
+		speed += bonus * 0.1F;
+		speed += GameScript.speedBonus;
 		hp = maxhp;
-		atk = (int)((atk * GameScript.bonusATK));
+		atk = (int)(atk * GameScript.bonusATK);
 	}
 	
 	
 	public virtual  void Update() {
 		if (!fighting) {
-			t.Translate(UnityEngine.Vector3.left * -speed * UnityEngine.Time.deltaTime);
+			t.Translate(Vector3.left * -speed * Time.deltaTime);
 		} else {
 			StartCoroutine(Fight());
 		}
@@ -67,46 +67,45 @@ public class UnitScript : UnityEngine.MonoBehaviour {
 	public virtual  System.Collections.IEnumerator Fight() {
 		if (!attacking) {
 			attacking = true;
-			if (UnityEngine.Physics.Raycast(t.position, UnityEngine.Vector3.right, out hit, 1, layerMask)) {
+			if (Physics.Raycast(t.position, Vector3.right, out hit, 1, layerMask)) {
 				audio.PlayOneShot(attackAudio);
 				@base.animation.Play("a");
 				fighting = true;
 				if (berserker) {
-					UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("L"), new UnityEngine.Vector3(t.position.x + 1, t.position.y, t.position.z), UnityEngine.Quaternion.Euler(0, 180, 180));
+					Object.Instantiate(Resources.Load("L"), new Vector3(t.position.x + 1, t.position.y, t.position.z), Quaternion.Euler(0, 180, 180));
 				} else {
 					if (paladin) {
-						UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("H"), t.position, UnityEngine.Quaternion.Euler(0, 180, 180));
+						Object.Instantiate(Resources.Load("H"), t.position, Quaternion.Euler(0, 180, 180));
 						if (GameScript.Gear[9] == 1) {
-							UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("pB"), t.position, UnityEngine.Quaternion.Euler(0, 180, 180));
+							Object.Instantiate(Resources.Load("pB"), t.position, Quaternion.Euler(0, 180, 180));
 						}
 					} else {
 						if (champion) {
-							UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("ES"), new UnityEngine.Vector3(t.position.x + 1, t.position.y, t.position.z), UnityEngine.Quaternion.Euler(0, 180, 180));
+							Object.Instantiate(Resources.Load("ES"), new Vector3(t.position.x + 1, t.position.y, t.position.z), Quaternion.Euler(0, 180, 180));
 						}
 					}
 				}
-				UnityEngine.Object.Instantiate(attackObj, hit.transform.position, UnityEngine.Quaternion.Euler(0, 180, 180));
+				Object.Instantiate(attackObj, hit.transform.position, Quaternion.Euler(0, 180, 180));
 				StartCoroutine(KnockBack(hit.transform));
-				((UnityEngine.Component)hit.transform).gameObject.SendMessage("TakeDamage", atk);
+				hit.transform.gameObject.SendMessage("TakeDamage", atk);
 			} else {
 				fighting = false;
 				@base.animation.Play("r");
 			}
-			yield return new UnityEngine.WaitForSeconds(atkspd);
+			yield return new WaitForSeconds(atkspd);
 			attacking = false;
 		}
 	}
 	
 	
-	public virtual  System.Collections.IEnumerator KnockBack(UnityEngine.Transform enemyT	) {
+	public virtual  System.Collections.IEnumerator KnockBack(Transform enemyT	) {
 		float newPos = enemyT.position.x + knockback;
-		if ((enemyT != null)) {
+		if (enemyT != null) {
 			while (enemyT != null && enemyT.position.x < newPos) {
-				float r = enemyT.position.x + 0.08F;
-				UnityEngine.Vector3 s2 = enemyT.position;
-				s2.x = r;
-				enemyT.position = s2;
-				yield return new UnityEngine.WaitForSeconds(0.01F);
+				Vector3 position = enemyT.position;
+				position.x += 0.08F;
+				enemyT.position = position;
+				yield return new WaitForSeconds(0.01F);
 			}
 		}
 	}
@@ -115,35 +114,35 @@ public class UnitScript : UnityEngine.MonoBehaviour {
 	public virtual  void TakeDamage(int dmg) {
 		hp -= dmg;
 		if (hp < 1) {
-			UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("P"), t.position, UnityEngine.Quaternion.Euler(0, 180, 180));
-			UnityEngine.Object.Destroy(gameObject);
+			Object.Instantiate(Resources.Load("P"), t.position, Quaternion.Euler(0, 180, 180));
+			Object.Destroy(gameObject);
 		}
 	}
 	
 	
-	public virtual  void OnTriggerEnter(UnityEngine.Collider c) {
-		if (((UnityEngine.Component)c).gameObject.layer == 10 && !engineer && !bard) {
+	public virtual  void OnTriggerEnter(Collider c) {
+		if (c.gameObject.layer == 10 && !engineer && !bard) {
 			fighting = true;
 		} else {
-			if (((UnityEngine.Component)c).gameObject.layer == 15) {
+			if (c.gameObject.layer == 15) {
 				hp += GameScript.heal;
 			} else {
-				if (((UnityEngine.Component)c).gameObject.layer == 17) {
+				if (c.gameObject.layer == 17) {
 					TakeDamage(GameScript.snakeProjectile);
 				} else {
-					if (((UnityEngine.Component)c).gameObject.layer == 27) {
+					if (c.gameObject.layer == 27) {
 						TakeDamage(GameScript.canonProjectile);
 					} else {
-						if (((UnityEngine.Component)c).gameObject.layer == 28) {
+						if (c.gameObject.layer == 28) {
 							TakeDamage(GameScript.archerProjectile);
 						} else {
-							if (((UnityEngine.Component)c).gameObject.layer == 29) {
+							if (c.gameObject.layer == 29) {
 								TakeDamage(GameScript.spiderProjectile);
-								if (!(speed <= 0.3F)) {
+								if (speed > 0.3F) {
 									speed -= 0.1F;
 								}
 							} else {
-								if (((UnityEngine.Component)c).gameObject.layer == 30) {
+								if (c.gameObject.layer == 30) {
 									TakeDamage(GameScript.wizardProjectile);
 								}
 							}
@@ -152,31 +151,31 @@ public class UnitScript : UnityEngine.MonoBehaviour {
 				}
 			}
 		}
-		if (((UnityEngine.Component)c).gameObject.tag == "vH") {
+		if (c.gameObject.tag == "vH") {
 			speed = 0;
 			TakeDamage(GameScript.vine);
 		} else {
-			if (((UnityEngine.Component)c).gameObject.tag == "vS") {
+			if (c.gameObject.tag == "vS") {
 				speed = 1;
 			} else {
-				if (((UnityEngine.Component)c).gameObject.tag == "bE") {
+				if (c.gameObject.tag == "bE") {
 					TakeDamage(GameScript.explode);
 				} else {
-					if (((UnityEngine.Component)c).gameObject.tag == "h") {
-						((UnityEngine.Component)c).gameObject.animation.Play();
+					if (c.gameObject.tag == "h") {
+						c.gameObject.animation.Play();
 					} else {
-						if (((UnityEngine.Component)c).gameObject.tag == "fS") {
+						if (c.gameObject.tag == "fS") {
 							TakeDamage(GameScript.fireSlash);
 						} else {
-							if (((UnityEngine.Component)c).gameObject.tag == "dP") {
+							if (c.gameObject.tag == "dP") {
 								TakeDamage(GameScript.dragonProjectile);
 							} else {
-								if (((UnityEngine.Component)c).gameObject.tag == "bM" && !bard) {
-									UnityEngine.MonoBehaviour.print("speed boost");
-									if (!(speed >= 10)) {
+								if (c.gameObject.tag == "bM" && !bard) {
+									print("speed boost");
+									if (speed < 10) {
 										speed *= 2;
 									}
-									atk = (int)((atk * 1.5F));
+									atk = (int)(atk * 1.5F);
 								}
 							}
 						}
