@@ -7,21 +7,21 @@ public class SeedScript : MonoBehaviour
 		public GameObject green;
 		
 		private	Transform t;
-		private	int num;
+		private	int plantRoll;
 	
 	public virtual IEnumerator Start ()
 	{
 		
-		num = Random.Range(0, 20);
+		plantRoll = Random.Range(0, 20);
 		t = transform;
-		int row = GetColumn(Random.Range(0, 3));
+		int row = GetRow(Random.Range(0, 3));
 		int column = Random.Range(-2,7);
 		
 		t.position = new Vector3(column, row, row);
 		
 		Instantiate(green, transform.position, Quaternion.Euler(0, 180, 180));
 		
-		if(num < 12)
+		if(plantRoll < 12)
 		{
 			yield return new WaitForSeconds(2);
 			Instantiate(green, transform.position, Quaternion.Euler(0,180,180));
@@ -30,7 +30,7 @@ public class SeedScript : MonoBehaviour
 			Destroy(gameObject);
 		}
 		
-		else if(num < 16)
+		else if(plantRoll < 16)
 		{
 			yield return new WaitForSeconds(2);
 			Instantiate(green, transform.position, Quaternion.Euler(0,180,180));
@@ -47,14 +47,14 @@ public class SeedScript : MonoBehaviour
 		}
 	}
 	
-	public virtual int GetColumn(int a)
+	public virtual int GetRow(int lane)
 	{
-		if(a == 0)
+		if(lane == 0)
 		{
 			return -2;
 		}
 		
-		else if(a == 1)
+		else if(lane == 1)
 		{
 			return 0;
 		}

@@ -55,14 +55,14 @@ public class SpawnScript : MonoBehaviour
 	int rand = Random.Range(4, 18);
 		yield return new WaitForSeconds(rand);
 		
-		if (!(w <= 3))
+		if (w > 3)
 		{	
 			w -= 1.5f;
 			int rande = Random.Range(5, 12);
 			yield return new WaitForSeconds(rande);	
 			w += 1.5f;
 		}
-		else if (!(w <= 1.5f))
+		else if (w > 1.5f)
 		{	
 			w -= 0.3f;
 			int rand2 = Random.Range(5, 8);
@@ -79,13 +79,13 @@ public class SpawnScript : MonoBehaviour
 	
 	public IEnumerator Arena ()
 	{
-		if (!(GameScript.health <= 0))
+		if (GameScript.health > 0)
 		{
-			if (!(w > 1))
+			if (w <= 1)
 			{
 				w = 2.8f;
 			}		
-			if (!(w <= 2))
+			if (w > 2)
 			{
 				w -= 0.1f;
 			}
@@ -156,7 +156,7 @@ public class SpawnScript : MonoBehaviour
 			if (wave % 5 == 0)
 			{
 				GameScript.eLevel++;
-				if (!(w <= 1.3f))
+				if (w > 1.3f)
 				{
 					w -= 0.2f;				
 				}
@@ -166,7 +166,7 @@ public class SpawnScript : MonoBehaviour
 				}
 			}
 			
-			if (!(w <= 2))
+			if (w > 2)
 			{
 				w -= 0.03f;
 			}			
@@ -178,7 +178,7 @@ public class SpawnScript : MonoBehaviour
 	public IEnumerator Spawn ()
 	{
 		
-		if (!(w > 1.1f))
+		if (w <= 1.1f)
 		{
 			w = 2.5f;
 		}

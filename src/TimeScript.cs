@@ -32,7 +32,7 @@ public class TimeScript : MonoBehaviour {
 		
 		if (time <= 0)
 		{
-			if (!(GameScript.health <= 0))
+			if (GameScript.health > 0)
 			{
 				gameScript.Lose();
 				isPlaying = false;

@@ -35,7 +35,7 @@ public class ManaScript : MonoBehaviour
  		mana++;
  		BlockCheck();
  		
- 		txtMana.text = string.Empty + mana;
+ 		txtMana.text = "" + mana;
  		yield return new WaitForSeconds(w);
  	}
 

@@ -10,7 +10,7 @@ public class ChestScript : MonoBehaviour
 		if (c.gameObject.layer == 9)
 		{
 			GameScript.chests++;
-			Object.Destroy(this.gameObject);
+			Object.Destroy(gameObject);
 		}
 	}
 }

@@ -8,6 +8,6 @@ public class CoinScript : MonoBehaviour
 	public virtual void Awake()
 	{
 		CoinManager.coins += MenuScript.goldDoubler ? 2 : 1;
-		Object.Destroy(this.gameObject, 0.7f);
+		Object.Destroy(gameObject, 0.7f);
 	}
 }

@@ -15,11 +15,11 @@ public class EEDragon : EnemyRanged {
 	}
 
 	virtual public IEnumerator InitializeDragon () {
-		base.animation.Play("s");
-		base.animation["s"].speed = .5f;
+		animation.Play("s");
+		animation["s"].speed = .5f;
 		yield return new WaitForSeconds(.75f );
-		base.animation["r"].speed = .8f;
-		base.animation.CrossFade("r");
-		base.animation["a"].speed = 1.5f;
+		animation["r"].speed = .8f;
+		animation.CrossFade("r");
+		animation["a"].speed = 1.5f;
 	}
 }

@@ -19,16 +19,16 @@ public class MovieScript : MonoBehaviour
     public GameObject license;
     public GameObject concept;
     public GameObject title;
-    private int i;
+    private int unitIndex;
 
     public virtual IEnumerator Start()
     {
         while (true)
         {
-            if (i == 10)
-                i = 0;
-            unit[i].animation.Play();
-            i++;
+            if (unitIndex == 10)
+                unitIndex = 0;
+            unit[unitIndex].animation.Play();
+            unitIndex++;
             yield return new WaitForSeconds(2);
         }
     }
@@ -109,7 +109,7 @@ public class MovieScript : MonoBehaviour
         concept.active = true;
         concept.SetActiveRecursively(true);
         yield return new WaitForSeconds(15);
-        Object.Destroy(concept.gameObject);
+        Object.Destroy(concept);
     }
 
     public virtual IEnumerator ShowTitle()

@@ -21,15 +21,14 @@ public class PirateBomb : MonoBehaviour
         i = 0;
         while (i < 4)
         {
-            float offsetX = @base.renderer.material.mainTextureOffset.x + 0.25f;
             Vector2 offset = @base.renderer.material.mainTextureOffset;
-            offset.x = offsetX;
+            offset.x += 0.25f;
             @base.renderer.material.mainTextureOffset = offset;
             yield return new WaitForSeconds(0.2f);
             i++;
         }
-        Object.Instantiate(Resources.Load("BE"), this.transform.position, Quaternion.Euler(0, 180, 180));
-        Object.Destroy(this.gameObject);
+        Object.Instantiate(Resources.Load("BE"), transform.position, Quaternion.Euler(0, 180, 180));
+        Object.Destroy(gameObject);
     }
 
     public virtual void Main()

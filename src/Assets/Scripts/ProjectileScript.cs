@@ -23,7 +23,7 @@ public class ProjectileScript : MonoBehaviour
         {
             if (isCanonBall)
                 Object.Instantiate(Resources.Load("P1"), t.position, Quaternion.Euler(0, 180, 180));
-            Object.Destroy(this.gameObject);
+            Object.Destroy(gameObject);
         }
     }
 

@@ -15,12 +15,11 @@ public class Push2Script : MonoBehaviour
 
     public virtual IEnumerator Start()
     {
-        Object.Destroy(this.gameObject, 1);
+        Object.Destroy(gameObject, 1);
         while (true)
         {
-            float offsetX = r.material.mainTextureOffset.x + 0.25f;
             Vector2 offset = r.material.mainTextureOffset;
-            offset.x = offsetX;
+            offset.x += 0.25f;
             r.material.mainTextureOffset = offset;
             yield return new WaitForSeconds(0.05f);
         }
@@ -35,9 +34,8 @@ public class Push2Script : MonoBehaviour
     {
         if (c.gameObject.layer == 10)
         {
-            float x = c.transform.position.x + 0.5f;
             Vector3 position = c.transform.position;
-            position.x = x;
+            position.x += 0.5f;
             c.transform.position = position;
         }
     }

@@ -11,40 +11,35 @@ public class RingScript : MonoBehaviour
     {
         audio.PlayOneShot(ringg);
         t = transform;
-        Object.Destroy(this.gameObject, 4);
+        Object.Destroy(gameObject, 4);
         while (true)
         {
             if (t.position.y > 0.1f)
             {
-                float y = t.position.y - 0.05f;
                 Vector3 position = t.position;
-                position.y = y;
+                position.y -= 0.05f;
                 t.position = position;
             }
             else if (t.position.y < -0.1f)
             {
-                float y = t.position.y + 0.05f;
                 Vector3 position = t.position;
-                position.y = y;
+                position.y += 0.05f;
                 t.position = position;
             }
             if (t.position.x > 0.1f)
             {
-                float x = t.position.x - 0.05f;
                 Vector3 position = t.position;
-                position.x = x;
+                position.x -= 0.05f;
                 t.position = position;
             }
             else if (t.position.x < -0.1f)
             {
-                float x = t.position.x + 0.05f;
                 Vector3 position = t.position;
-                position.x = x;
+                position.x += 0.05f;
                 t.position = position;
             }
-            float z = t.position.z + 0.01f;
             Vector3 current = t.position;
-            current.z = z;
+            current.z += 0.01f;
             t.position = current;
             yield return new WaitForSeconds(0.01f);
         }

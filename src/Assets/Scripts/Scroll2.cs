@@ -13,9 +13,8 @@ public class Scroll2 : MonoBehaviour
 
     public virtual void Update()
     {
-        float offsetY = r.material.mainTextureOffset.y + speed * Time.deltaTime;
         Vector2 offset = r.material.mainTextureOffset;
-        offset.y = offsetY;
+        offset.y += speed * Time.deltaTime;
         r.material.mainTextureOffset = offset;
     }
 

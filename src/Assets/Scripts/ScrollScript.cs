@@ -13,9 +13,8 @@ public class ScrollScript : MonoBehaviour
 
     public virtual void Update()
     {
-        float offsetX = r.material.mainTextureOffset.x + speed * Time.deltaTime;
         Vector2 offset = r.material.mainTextureOffset;
-        offset.x = offsetX;
+        offset.x += speed * Time.deltaTime;
         r.material.mainTextureOffset = offset;
     }
 

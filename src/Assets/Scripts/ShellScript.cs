@@ -23,12 +23,12 @@ public class ShellScript : MonoBehaviour
     {
         Object.Instantiate(turtle, t.position, Quaternion.Euler(0, 180, 180));
         Object.Instantiate(pop, t.position, Quaternion.Euler(0, 180, 180));
-        Object.Destroy(this.gameObject);
+        Object.Destroy(gameObject);
     }
 
     public virtual void Update()
     {
-        t.Translate(Vector3.left * this.speed * Time.deltaTime);
+        t.Translate(Vector3.left * speed * Time.deltaTime);
     }
 
     public virtual void Main()

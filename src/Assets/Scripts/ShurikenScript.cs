@@ -14,16 +14,14 @@ public class ShurikenScript : MonoBehaviour
         t = transform;
         if (isUp)
         {
-            float z = t.position.z + 2;
             Vector3 position = t.position;
-            position.z = z;
+            position.z += 2;
             t.position = position;
         }
         else if (isDown)
         {
-            float z = t.position.z - 2;
             Vector3 position = t.position;
-            position.z = z;
+            position.z -= 2;
             t.position = position;
         }
     }
@@ -47,7 +45,7 @@ public class ShurikenScript : MonoBehaviour
     public virtual void OnTriggerEnter(Collider c)
     {
         if (c.gameObject.layer == 10)
-            Object.Destroy(this.gameObject);
+            Object.Destroy(gameObject);
     }
 
     public virtual void Main()

@@ -17,14 +17,13 @@ public class SlashScript : MonoBehaviour
         var i = 0;
         while (i < 4)
         {
-            float offsetX = r.material.mainTextureOffset.x + 0.25f;
             Vector2 offset = r.material.mainTextureOffset;
-            offset.x = offsetX;
+            offset.x += 0.25f;
             r.material.mainTextureOffset = offset;
             yield return new WaitForSeconds(0.1f);
             i++;
         }
-        Object.Destroy(this.gameObject);
+        Object.Destroy(gameObject);
     }
 
     public virtual void Main()

@@ -18,9 +18,8 @@ public class SlashScript1 : MonoBehaviour
         r = renderer;
         while (true)
         {
-            float offsetX = r.material.mainTextureOffset.x + 0.25f;
             Vector2 offset = r.material.mainTextureOffset;
-            offset.x = offsetX;
+            offset.x += 0.25f;
             r.material.mainTextureOffset = offset;
             yield return new WaitForSeconds(0.1f);
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class U6Cleric : UnitRanged {
 	public GameObject staff;
 	public Material holyStaff;
-	LayerMask layerMask2 = 512;
+	LayerMask allyMask = 512;
 	
 	public void Awake() {
 		int bonus = 0;
@@ -15,7 +15,7 @@ public class U6Cleric : UnitRanged {
 		SetStats(20,3+ bonus,0.3f,1.5f,GameScript.uLevel[6],0,4);
 		
 		
-		layerMask = layerMask2;
+		layerMask = allyMask;
 		
 		if (level > 1)
 			GameScript.heal = (int) (atk*(level-1)*1.2f*GameScript.bonusATK);

@@ -29,9 +29,9 @@ public class UTurret : UnitRanged {
 		
 		GameObject u;		
 		
-		Instantiate(Resources.Load("P1"),t.transform.position,Quaternion.Euler(0,180,180));
+		Instantiate(Resources.Load("P1"),t.position,Quaternion.Euler(0,180,180));
 		
-		u = (GameObject) Instantiate(Resources.Load("U/U17"),t.transform.position,Quaternion.Euler(0,180,180));
+		u = (GameObject) Instantiate(Resources.Load("U/U17"),t.position,Quaternion.Euler(0,180,180));
 		
 		u.name = "U17";
 		

@@ -20,6 +20,6 @@ public class EnemyProjectileScript : MonoBehaviour
 	public virtual void OnTriggerEnter(Collider c)
 	{
 		if (c.gameObject.layer == 9)
-			Object.Destroy(this.gameObject);
+			Object.Destroy(gameObject);
 	}
 }

@@ -183,24 +183,24 @@ public class EnemyRanged : MonoBehaviour
 			RingCheck();
 			
 			int i = 0;
-			int num = 3;
+			int coinCount = 3;
 			
 			if(dragon)
 			{
-				num = 15;
+				coinCount = 15;
 			}
 			
-			for(i = 0; i < num; i++)
+			for(i = 0; i < coinCount; i++)
 			{
 				Instantiate(Resources.Load("C"), t.position, Quaternion.Euler(0,180,180));
 			}
 			
 			if(dragon)
 			{
-				int a = PlayerPrefs.GetInt("s4") + 1;
-				PlayerPrefs.SetInt("s4", a);
+				int dragonsDefeated = PlayerPrefs.GetInt("s4") + 1;
+				PlayerPrefs.SetInt("s4", dragonsDefeated);
 				
-				if(a >= 1)
+				if(dragonsDefeated >= 1)
 				{
 					if(PlayerPrefs.GetInt("drag1") == 0)
 					{
@@ -208,7 +208,7 @@ public class EnemyRanged : MonoBehaviour
 						PlayerPrefs.SetInt("drag1", 1);
 					}
 					
-					else if(a >= 10)
+					else if(dragonsDefeated >= 10)
 					{
 						if(PlayerPrefs.GetInt("drag2") == 0)
 						{
@@ -216,7 +216,7 @@ public class EnemyRanged : MonoBehaviour
 							PlayerPrefs.SetInt("drag2", 1);
 						}
 						
-						else if(a >= 50)
+						else if(dragonsDefeated >= 50)
 						{
 							if(PlayerPrefs.GetInt("drag3") == 0)
 							{
@@ -224,7 +224,7 @@ public class EnemyRanged : MonoBehaviour
 								PlayerPrefs.SetInt("drag3", 1);
 							}
 							
-							else if(a >= 100)
+							else if(dragonsDefeated >= 100)
 							{
 								if(PlayerPrefs.GetInt("drag4") == 0)
 								{
