@@ -379,7 +379,7 @@ public class GameScript : MonoBehaviour
         {
             PlayerPrefs.SetInt("hCL", 1);
             MenuScript.curClassicLevel = 1;
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg0"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg0"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             cutscene = 0;
             health = 10f;
             eLevel = 1;
@@ -394,7 +394,7 @@ public class GameScript : MonoBehaviour
         {
             PlayerPrefs.SetInt("hCL", 2);
             MenuScript.curClassicLevel = 2;
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg1"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg1"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             cutscene = 8;
             health = 10f;
             eLevel = 1;
@@ -409,7 +409,7 @@ public class GameScript : MonoBehaviour
         {
             PlayerPrefs.SetInt("hCL", 3);
             MenuScript.curClassicLevel = 3;
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg3"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg3"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             cutscene = 13;
             health = 10f;
             eLevel = 1;
@@ -424,7 +424,7 @@ public class GameScript : MonoBehaviour
         {
             PlayerPrefs.SetInt("hCL", 4);
             MenuScript.curClassicLevel = 4;
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg4"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg4"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             cutscene = 23;
             health = 10f;
             eLevel = 1;
@@ -808,7 +808,7 @@ public class GameScript : MonoBehaviour
             int count = UnityEngine.Random.Range(1, 4);
             for (int i = 0; i < count; i++)
             {
-                UnityEngine.Object.Instantiate(chest, ChestPos(i), Quaternion.Euler(0f, 0f, 0f));
+                Instantiate(chest, ChestPos(i), Quaternion.Euler(0f, 0f, 0f));
             }
         }
     }
@@ -837,22 +837,22 @@ public class GameScript : MonoBehaviour
         {
             if (level == 0)
             {
-                UnityEngine.Object.Instantiate(Resources.Load("BG/bg0"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+                Instantiate(Resources.Load("BG/bg0"), new Vector3(0f, 0f, 0f), Quaternion.identity);
                 environment = 0;
             }
             else if (level == 1)
             {
-                UnityEngine.Object.Instantiate(Resources.Load("BG/bg1"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+                Instantiate(Resources.Load("BG/bg1"), new Vector3(0f, 0f, 0f), Quaternion.identity);
                 environment = 1;
             }
             else if (level == 2)
             {
-                UnityEngine.Object.Instantiate(Resources.Load("BG/bg2"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+                Instantiate(Resources.Load("BG/bg2"), new Vector3(0f, 0f, 0f), Quaternion.identity);
                 environment = 2;
             }
             else if (level == 3)
             {
-                UnityEngine.Object.Instantiate(Resources.Load("BG/bg3"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+                Instantiate(Resources.Load("BG/bg3"), new Vector3(0f, 0f, 0f), Quaternion.identity);
                 environment = 3;
             }
             else
@@ -862,13 +862,13 @@ public class GameScript : MonoBehaviour
         }
         else if (mode == 1)
         {
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg7"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg7"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             environment = 7;
         }
         else
         {
             environment = 8;
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg8"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg8"), new Vector3(0f, 0f, 0f), Quaternion.identity);
         }
     }
 
@@ -877,47 +877,47 @@ public class GameScript : MonoBehaviour
         int roll = UnityEngine.Random.Range(0, 100);
         if (roll < 17)
         {
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg0"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg0"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             environment = 0;
             return;
         }
         if (roll < 33)
         {
             environment = 1;
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg1"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg1"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             return;
         }
         if (roll < 49)
         {
             environment = 2;
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg2"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg2"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             return;
         }
         if (roll < 65)
         {
             environment = 3;
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg3"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg3"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             return;
         }
         if (roll < 82)
         {
             environment = 9;
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg9"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg9"), new Vector3(0f, 0f, 0f), Quaternion.identity);
             return;
         }
         int cave = UnityEngine.Random.Range(0, 3);
         environment = 4;
         if (cave == 0)
         {
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg4"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg4"), new Vector3(0f, 0f, 0f), Quaternion.identity);
         }
         else if (cave == 1)
         {
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg5"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg5"), new Vector3(0f, 0f, 0f), Quaternion.identity);
         }
         else if (cave == 2)
         {
-            UnityEngine.Object.Instantiate(Resources.Load("BG/bg6"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(Resources.Load("BG/bg6"), new Vector3(0f, 0f, 0f), Quaternion.identity);
         }
     }
 
@@ -1052,7 +1052,7 @@ public class GameScript : MonoBehaviour
         for (int i = 0; i < manaItems; i++)
         {
             ManaScript.mana += 10;
-            UnityEngine.Object.Instantiate(Resources.Load("B"), propMana.transform.position, Quaternion.Euler(0f, 180f, 180f));
+            Instantiate(Resources.Load("B"), propMana.transform.position, Quaternion.Euler(0f, 180f, 180f));
             audio.PlayOneShot(ring2);
             txtMana.text = "" + ManaScript.mana;
             yield return new WaitForSeconds(0.5f);
@@ -1061,7 +1061,7 @@ public class GameScript : MonoBehaviour
         for (int i = 0; i < healthItems; i++)
         {
             health += 5f;
-            UnityEngine.Object.Instantiate(Resources.Load("B"), propHeart.transform.position, Quaternion.Euler(0f, 180f, 180f));
+            Instantiate(Resources.Load("B"), propHeart.transform.position, Quaternion.Euler(0f, 180f, 180f));
             audio.PlayOneShot(ring1);
             txtHealth.text = "" + health;
             yield return new WaitForSeconds(0.5f);
@@ -1297,8 +1297,8 @@ public class GameScript : MonoBehaviour
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit, 70f))
             {
-                GameObject gameObject = hit.collider.gameObject;
-                string name = gameObject.name;
+                GameObject g = hit.collider.gameObject;
+                string name = g.name;
                 if (name == "talk")
                 {
                     if (!isTalking)
@@ -1308,25 +1308,25 @@ public class GameScript : MonoBehaviour
                 }
                 else if (name == "U17")
                 {
-                    BuildTurret(gameObject);
+                    BuildTurret(g);
                 }
                 else if (name == "U19")
                 {
                     audio.PlayOneShot(shoutAudio);
-                    UnityEngine.Object.Instantiate(shout, gameObject.transform.position, Quaternion.Euler(0f, 180f, 180f));
-                    gameObject.name = "U19S";
+                    Instantiate(shout, g.transform.position, Quaternion.Euler(0f, 180f, 180f));
+                    g.name = "U19S";
                 }
                 else if (name == "UT")
                 {
-                    BuildEngineer(gameObject);
+                    BuildEngineer(g);
                 }
                 else if (name == "Mn(Clone)")
                 {
-                    Transform transform = gameObject.transform;
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Transform place = g.transform;
+                    Destroy(g);
                     for (int i = 0; i < 5; i++)
                     {
-                        UnityEngine.Object.Instantiate(Resources.Load("M"), transform.position, Quaternion.Euler(0f, 180f, 180f));
+                        Instantiate(Resources.Load("M"), place.position, Quaternion.Euler(0f, 180f, 180f));
                     }
                 }
                 else if (name == "bPause")
@@ -1341,42 +1341,42 @@ public class GameScript : MonoBehaviour
                 {
                     if (Gear[11] == 1)
                     {
-                        Teleport(gameObject.transform);
+                        Teleport(g.transform);
                     }
                 }
                 else if (name == "lane0")
                 {
-                    gameObject.animation.Play();
+                    g.animation.Play();
                     CreateUnit(0);
                 }
                 else if (name == "lane1")
                 {
-                    gameObject.animation.Play();
+                    g.animation.Play();
                     CreateUnit(1);
                 }
                 else if (name == "lane2")
                 {
-                    gameObject.animation.Play();
+                    g.animation.Play();
                     CreateUnit(2);
                 }
                 else if (name == "icon1")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 1;
                     LaneMenu();
                 }
                 else if (name == "icon2")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 2;
                     LaneMenu();
                 }
                 else if (name == "icon3")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 3;
                     LaneMenu();
                 }
@@ -1387,124 +1387,124 @@ public class GameScript : MonoBehaviour
                 }
                 else if (name == "icon4")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 4;
                     LaneMenu();
                 }
                 else if (name == "icon5")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 5;
                     LaneMenu();
                 }
                 else if (name == "icon6")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 6;
                     LaneMenu();
                 }
                 else if (name == "icon7")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 7;
                     LaneMenu();
                 }
                 else if (name == "icon8")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 8;
                     LaneMenu();
                 }
                 else if (name == "icon9")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 9;
                     LaneMenu();
                 }
                 else if (name == "icon10")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 10;
                     LaneMenu();
                 }
                 else if (name == "icon11")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 11;
                     LaneMenu();
                 }
                 else if (name == "icon12")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 12;
                     LaneMenu();
                 }
                 else if (name == "icon13")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 13;
                     LaneMenu();
                 }
                 else if (name == "icon14")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 14;
                     LaneMenu();
                 }
                 else if (name == "icon15")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 15;
                     LaneMenu();
                 }
                 else if (name == "icon16")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 16;
                     LaneMenu();
                 }
                 else if (name == "icon17")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 17;
                     LaneMenu();
                 }
                 else if (name == "icon18")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 18;
                     LaneMenu();
                 }
                 else if (name == "icon19")
                 {
-                    gameObject.animation.Play();
-                    selected.transform.position = gameObject.transform.position;
+                    g.animation.Play();
+                    selected.transform.position = g.transform.position;
                     curUnit = 19;
                     LaneMenu();
                 }
                 else if (name == "gBack")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     StartCoroutine(Win2());
                 }
                 else if (name == "bShift")
                 {
-                    gameObject.animation.Play();
+                    g.animation.Play();
                     if (!shifted)
                     {
                         shifted = true;
@@ -1517,18 +1517,18 @@ public class GameScript : MonoBehaviour
                 }
                 else if (name == "propMana")
                 {
-                    gameObject.animation.Play("mH");
+                    g.animation.Play("mH");
                     StartCoroutine(Boost());
                 }
                 else if (name == "bStart")
                 {
-                    gameObject.animation.Play("bHh");
+                    g.animation.Play("bHh");
                     audio.PlayOneShot(select);
                     StartCoroutine(InitializeGame());
                 }
                 else if (name == "bUnits")
                 {
-                    gameObject.animation.Play("bHh");
+                    g.animation.Play("bHh");
                     audio.PlayOneShot(select);
                     StartCoroutine(TeamOrganize());
                 }
@@ -1610,102 +1610,102 @@ public class GameScript : MonoBehaviour
                 }
                 else if (name == "t0")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(0);
                 }
                 else if (name == "t1")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(1);
                 }
                 else if (name == "t2")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(2);
                 }
                 else if (name == "t3")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(3);
                 }
                 else if (name == "t4")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(4);
                 }
                 else if (name == "t5")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(5);
                 }
                 else if (name == "t6")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(6);
                 }
                 else if (name == "t7")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(7);
                 }
                 else if (name == "t8")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(8);
                 }
                 else if (name == "t9")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(9);
                 }
                 else if (name == "t10")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(10);
                 }
                 else if (name == "t11")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(11);
                 }
                 else if (name == "t12")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(12);
                 }
                 else if (name == "t13")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(13);
                 }
                 else if (name == "t14")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(14);
                 }
                 else if (name == "t15")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(15);
                 }
                 else if (name == "t16")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(16);
                 }
                 else if (name == "t17")
                 {
-                    UnityEngine.Object.Destroy(gameObject.gameObject);
+                    Destroy(g);
                     AddToTeam2(17);
                 }
                 else if (name == "box0")
                 {
-                    gameObject.animation.Play("bHitt");
+                    g.animation.Play("bHitt");
                     StartCoroutine(Replay());
                 }
                 else if (name == "box1")
                 {
-                    gameObject.animation.Play("bHitt");
+                    g.animation.Play("bHitt");
                     if (paused)
                     {
                         StartCoroutine(Pause());
@@ -1717,7 +1717,7 @@ public class GameScript : MonoBehaviour
                 }
                 else if (name == "box2")
                 {
-                    gameObject.animation.Play("bHitt");
+                    g.animation.Play("bHitt");
                     StartCoroutine(Menu());
                 }
             }
@@ -1726,18 +1726,18 @@ public class GameScript : MonoBehaviour
 
     public virtual void BuildEngineer(GameObject g)
     {
-        UnityEngine.Object.Instantiate(Resources.Load("P1"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
-        GameObject engineer = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U17"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
+        Instantiate(Resources.Load("P1"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
+        GameObject engineer = (GameObject)Instantiate(Resources.Load("U/U17"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
         engineer.name = "U17";
-        UnityEngine.Object.Destroy(g.gameObject);
+        Destroy(g);
     }
 
     public virtual void BuildTurret(GameObject g)
     {
-        UnityEngine.Object.Instantiate(Resources.Load("P1"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
-        GameObject turret = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/UT"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
+        Instantiate(Resources.Load("P1"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
+        GameObject turret = (GameObject)Instantiate(Resources.Load("U/UT"), g.transform.position, Quaternion.Euler(0f, 180f, 180f));
         turret.name = "UT";
-        UnityEngine.Object.Destroy(g.gameObject);
+        Destroy(g);
     }
 
     public virtual IEnumerator Pause()
@@ -1815,7 +1815,7 @@ public class GameScript : MonoBehaviour
             position.z = -2f;
             t.position = position;
         }
-        UnityEngine.Object.Instantiate(dust, t.position, Quaternion.Euler(0f, 180f, 180f));
+        Instantiate(dust, t.position, Quaternion.Euler(0f, 180f, 180f));
     }
 
     public virtual void AddToTeam(int a)
@@ -1824,7 +1824,7 @@ public class GameScript : MonoBehaviour
         {
             audio.PlayOneShot(shift);
             bb[a].active = true;
-            GameObject teamIcon = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("T/t" + (a + 1)), GetTeamPos(numTeam), Quaternion.Euler(0f, 180f, 180f));
+            GameObject teamIcon = (GameObject)Instantiate(Resources.Load("T/t" + (a + 1)), GetTeamPos(numTeam), Quaternion.Euler(0f, 180f, 180f));
             teamIcon.name = "t" + numTeam;
             teamIcon.transform.parent = teamOrganize.transform;
             MenuScript.Team[numTeam] = a + 1;
@@ -1882,7 +1882,7 @@ public class GameScript : MonoBehaviour
             if (MenuScript.Team[i] > 0)
             {
                 numTeam++;
-                GameObject teamIcon = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("T/t" + MenuScript.Team[i]), GetTeamPos(i), Quaternion.Euler(0f, 180f, 180f));
+                GameObject teamIcon = (GameObject)Instantiate(Resources.Load("T/t" + MenuScript.Team[i]), GetTeamPos(i), Quaternion.Euler(0f, 180f, 180f));
                 teamIcon.name = "t" + i;
                 bb[MenuScript.Team[i] - 1].active = true;
                 teamIcon.transform.parent = teamOrganize.transform;
@@ -2004,19 +2004,19 @@ public class GameScript : MonoBehaviour
                 {
                     case 0:
                         {
-                            GameObject unit = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, 2f, 2f), Quaternion.Euler(0f, 180f, 180f));
+                            GameObject unit = (GameObject)Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, 2f, 2f), Quaternion.Euler(0f, 180f, 180f));
                             unit.name = "U" + curUnit;
                             break;
                         }
                     case 1:
                         {
-                            GameObject unit = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, 0f, 0f), Quaternion.Euler(0f, 180f, 180f));
+                            GameObject unit = (GameObject)Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, 0f, 0f), Quaternion.Euler(0f, 180f, 180f));
                             unit.name = "U" + curUnit;
                             break;
                         }
                     default:
                         {
-                            GameObject unit = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, -2f, -2f), Quaternion.Euler(0f, 180f, 180f));
+                            GameObject unit = (GameObject)Instantiate(Resources.Load("UN/U" + curUnit + "D"), new Vector3(-9f, -2f, -2f), Quaternion.Euler(0f, 180f, 180f));
                             unit.name = "U" + curUnit;
                             break;
                         }
@@ -2028,19 +2028,19 @@ public class GameScript : MonoBehaviour
                 {
                     case 0:
                         {
-                            GameObject unit = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, 2f, 2f), Quaternion.Euler(0f, 180f, 180f));
+                            GameObject unit = (GameObject)Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, 2f, 2f), Quaternion.Euler(0f, 180f, 180f));
                             unit.name = "U" + curUnit;
                             break;
                         }
                     case 1:
                         {
-                            GameObject unit = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, 0f, 0f), Quaternion.Euler(0f, 180f, 180f));
+                            GameObject unit = (GameObject)Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, 0f, 0f), Quaternion.Euler(0f, 180f, 180f));
                             unit.name = "U" + curUnit;
                             break;
                         }
                     default:
                         {
-                            GameObject unit = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, -2f, -2f), Quaternion.Euler(0f, 180f, 180f));
+                            GameObject unit = (GameObject)Instantiate(Resources.Load("U/U" + curUnit), new Vector3(-9f, -2f, -2f), Quaternion.Euler(0f, 180f, 180f));
                             unit.name = "U" + curUnit;
                             break;
                         }
@@ -2465,7 +2465,7 @@ public class GameScript : MonoBehaviour
 
     public virtual void TakeDamage(int dmg)
     {
-        UnityEngine.Object.Instantiate(slash1, propHeart.transform.position, Quaternion.Euler(0f, 180f, 180f));
+        Instantiate(slash1, propHeart.transform.position, Quaternion.Euler(0f, 180f, 180f));
         Camera.main.animation.Play();
         propHeart.animation.Play();
         health -= dmg;
@@ -2591,7 +2591,7 @@ public class GameScript : MonoBehaviour
 
     public virtual IEnumerator DealDamage(int a)
     {
-        UnityEngine.Object.Instantiate(slash1, enemyHeart.transform.position, Quaternion.Euler(0f, 180f, 180f));
+        Instantiate(slash1, enemyHeart.transform.position, Quaternion.Euler(0f, 180f, 180f));
         if (!won && MenuScript.curGameMode != 2)
         {
             Camera.main.animation.Play();
