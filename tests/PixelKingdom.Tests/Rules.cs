@@ -1,4 +1,4 @@
-// The rules the jobs rest on, one class per part, on the example's scenes.
+// The rules the scenes rest on, one class per part, on the example's scenes.
 using System.Linq;
 using System.Reflection;
 using UnityEngine;

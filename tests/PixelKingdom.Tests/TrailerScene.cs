@@ -1,11 +1,11 @@
-// Job 25: the trailer scene (MovieScript).
+// The trailer scene (MovieScript).
 using UnityEngine;
 using Xunit;
 
-public class TrailerJobs
+public class TrailerScene
 {
     [Fact]
-    public void Job25_TrailerUnitsTakeTurnsAndKeysShowProps()
+    public void TrailerUnitsTakeTurnsAndKeysShowProps()
     {
         P.Start(2);
         Assert.Equal(2, Host.LoadedLevel);

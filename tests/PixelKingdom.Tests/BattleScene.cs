@@ -1,16 +1,16 @@
-// Jobs 11-24: the battle scene (GameScript, SpawnScript, ManaScript, TimeScript), played through the example.
+// The battle scene (GameScript, SpawnScript, ManaScript, TimeScript), played through the example.
 using System.Linq;
 using System.Text.RegularExpressions;
 using Example;
 using UnityEngine;
 using Xunit;
 
-public class BattleJobs
+public class BattleScene
 {
     static bool EnemiesOnField => Host.Objects.Any(g => g.active && (g.GetComponent<EnemyScript>() != null || g.GetComponent<EnemyRanged>() != null));
 
     [Fact]
-    public void Job11_TutorialTeachesFourBattlesThenMenu()
+    public void TutorialTeachesFourBattlesThenMenu()
     {
         P.Start(0);
         P.Do("wait 2; tap talk; wait 3; tap talk; wait 3; tap talk");
@@ -66,7 +66,7 @@ public class BattleJobs
     }
 
     [Fact]
-    public void Job12_LevelSetUpByMode()
+    public void LevelSetUpByMode()
     {
         P.Battle("t0=1 t1=3 uL1=1 uL3=1 r3=1", level: 7, start: false);
         Assert.Equal("Level: 7", P.Text("txtLevel"));
@@ -90,7 +90,7 @@ public class BattleJobs
     }
 
     [Fact]
-    public void Job13_TeamAddsAndTakesUnitsAndSavesIt()
+    public void TeamAddsAndTakesUnitsAndSavesIt()
     {
         P.Battle("t0=1 uL1=1 uL2=1 uL3=1", start: false);
         P.Do("tap bUnits; wait 0.5");
@@ -111,7 +111,7 @@ public class BattleJobs
     }
 
     [Fact]
-    public void Job14_StartBeginsBattleWithItemsOrSaysTeamIsEmpty()
+    public void StartBeginsBattleWithItemsOrSaysTeamIsEmpty()
     {
         P.Battle("t0=1 uL1=1 i1=2 i2=1 i3=1", start: false);
         Assert.Equal(1.1f, GameScript.bonusATK, 3);
@@ -133,7 +133,7 @@ public class BattleJobs
     }
 
     [Fact]
-    public void Job15_SummonChoosesUnitAndLanePayingMana()
+    public void SummonChoosesUnitAndLanePayingMana()
     {
         P.Battle("t0=1 t1=2 t2=3 t3=4 t4=5 uL1=1 uL2=1 uL3=1 uL4=1 uL5=1");
         P.Until(() => ManaScript.mana >= 16, 10);
@@ -157,7 +157,7 @@ public class BattleJobs
     }
 
     [Fact]
-    public void Job16_ManaBoostDoublesPriceAndSpeedsMana()
+    public void ManaBoostDoublesPriceAndSpeedsMana()
     {
         P.Battle();
         ManaScript.mana = 50;
@@ -173,7 +173,7 @@ public class BattleJobs
     }
 
     [Fact]
-    public void Job17_CombatUnitsAndEnemiesFightTheirWay()
+    public void CombatUnitsAndEnemiesFightTheirWay()
     {
         P.Battle("t0=2 t1=4 t2=17 t3=19 t4=11 t5=10 uL2=1 uL4=1 uL17=1 uL19=1 uL11=1 uL10=1 g11=1", level: 1);
         ManaScript.mana = 500;
@@ -194,7 +194,7 @@ public class BattleJobs
     }
 
     [Fact]
-    public void Job18_CastlesTakeUnitCostAndOneHp()
+    public void CastlesTakeUnitCostAndOneHp()
     {
         P.Battle();
         ManaScript.mana = 100;
@@ -208,7 +208,7 @@ public class BattleJobs
     }
 
     [Fact]
-    public void Job19_WinShowsResultsRewardsAndUnlocksNextLevel()
+    public void WinShowsResultsRewardsAndUnlocksNextLevel()
     {
         P.Battle("t0=13 uL13=1 c=100 gem=2 s7=4 s6=0");
         ManaScript.mana = 300;
@@ -237,7 +237,7 @@ public class BattleJobs
     }
 
     [Fact]
-    public void Job20_LoseShowsGameOverAndArenaWaves()
+    public void LoseShowsGameOverAndArenaWaves()
     {
         P.Battle();
         GameScript.health = 1;
@@ -259,7 +259,7 @@ public class BattleJobs
     }
 
     [Fact]
-    public void Job21_PauseFreezesAndResumes()
+    public void PauseFreezesAndResumes()
     {
         P.Battle();
         P.Do("tap bPause; wait 0.5");
@@ -279,7 +279,7 @@ public class BattleJobs
     }
 
     [Fact]
-    public void Job22_ArenaWavesOfSevenWithTrophies()
+    public void ArenaWavesOfSevenWithTrophies()
     {
         P.Battle(mode: 2);
         GameScript.health = 1000;
@@ -295,7 +295,7 @@ public class BattleJobs
     }
 
     [Fact]
-    public void Job23_DragonBoneBringsTheDragon()
+    public void DragonBoneBringsTheDragon()
     {
         P.Battle("t0=13 uL13=1 i4=1");
         Assert.Equal(0, P.Pref("i4"));
@@ -311,7 +311,7 @@ public class BattleJobs
     }
 
     [Fact]
-    public void Job24_ExpPastLevelCapRaisesPlayerLevel()
+    public void ExpPastLevelCapRaisesPlayerLevel()
     {
         P.Battle("t0=13 uL13=1 pL=1 s6=245");
         ManaScript.mana = 100;

@@ -1,12 +1,12 @@
-// Jobs 1-10: the menu scene (MenuScript), run through the example's scene as a player taps it.
+// The menu scene (MenuScript), run through the example's scene as a player taps it.
 using Example;
 using UnityEngine;
 using Xunit;
 
-public class MenuJobs
+public class MenuScene
 {
     [Fact]
-    public void Job01_OpenGameSendsNewPlayerToTutorialAndShowsMenuToReturningOne()
+    public void OpenGameSendsNewPlayerToTutorialAndShowsMenuToReturningOne()
     {
         P.Start(0);
         Assert.Equal(1, Host.LoadedLevel);
@@ -26,7 +26,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job02_PlayPicksModeAndLevelWithinUnlockedRange()
+    public void PlayPicksModeAndLevelWithinUnlockedRange()
     {
         P.Menu("hUWL=3");
         P.Do("tap bPlay; wait 0.5");
@@ -51,7 +51,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job03_GuildUnlocksKnightForGold()
+    public void GuildUnlocksKnightForGold()
     {
         P.Menu("c=1000 gem=5 uL1=1");
         P.Do("tap bGuild; wait 0.5");
@@ -89,7 +89,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job04_MerchantUnlocksGearAndBuysItems()
+    public void MerchantUnlocksGearAndBuysItems()
     {
         P.Menu("c=3000 s3=2");
         P.Do("tap bMerchant; wait 0.5; tap bGear");
@@ -118,7 +118,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job05_AchievementsShowTrophiesEarnedFromStats()
+    public void AchievementsShowTrophiesEarnedFromStats()
     {
         P.Menu("s0=600 s7=12 s8=9");
         P.Do("tap bAchieve; wait 0.5");
@@ -132,7 +132,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job06_StatsShowCountersAndRingsOwned()
+    public void StatsShowCountersAndRingsOwned()
     {
         P.Menu("s0=12 s2=3 s4=1 s5=40 s6=900 s7=6 s8=2 r2=1");
         P.Do("tap bStats; wait 0.5");
@@ -150,7 +150,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job07_SpellBookAnswersCodes()
+    public void SpellBookAnswersCodes()
     {
         P.Menu("c=100");
         P.Do("tap bSpell; wait 0.5");
@@ -172,7 +172,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job08_ExtraPageAndCreditsRoll()
+    public void ExtraPageAndCreditsRoll()
     {
         P.Menu();
         P.Do("tap bExtra; wait 0.5");
@@ -191,7 +191,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job09_BackEscapeQuitAndReset()
+    public void BackEscapeQuitAndReset()
     {
         P.Menu("c=500");
         P.Do("tap bStats; wait 0.5; tap bBack; wait 0.5");
@@ -210,7 +210,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job10_StorePurchaseAddsGoldGemsAndDoubler()
+    public void StorePurchaseAddsGoldGemsAndDoubler()
     {
         P.Menu("c=100 gem=1");
         MenuScript menu = P.Script<MenuScript>();
